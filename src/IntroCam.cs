@@ -56,6 +56,10 @@ public class IntroCam : MonoBehaviour
 			
 			//compute direction
 			allPos = allCamPos.GetComponentsInChildren<Transform>();
+			// The first three legs take their captions from the mission.
+			string[] captions = { Config.currentMISSION.introCam1, Config.currentMISSION.introCam2, Config.currentMISSION.introCam3 };
+			for (int i = 1; i < allPos.Length && i <= captions.Length; i++)
+				((IntroCamInit)allPos[i].GetComponent(typeof(IntroCamInit))).Write = captions[i - 1];
 			// AngleCam is in degrees. The vector points back along -z and up by tan(angle), e.g.
 			// 13° gives y≈0.231 before normalizing.
 			Vector3 localDir =new Vector3(0.0f ,Mathf.Tan(Config.currentMISSION.AngleCam*Mathf.PI/180.0f)  ,-1.0f);
