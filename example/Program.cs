@@ -79,6 +79,7 @@ public static class Program
 		Engine.Frame();
 		Engine.MouseUp(x, y);
 		Engine.Frame();
+		Engine.Frame();
 	}
 
 	static string Norm(string s) { return Regex.Replace(s, "\\s+", " ").Trim().ToLowerInvariant(); }
@@ -88,7 +89,7 @@ public static class Program
 	public static bool Find(string text, out Vector2 p)
 	{
 		foreach (Drawn d in GUI.LastFrame)
-			if ((d.kind == "button" || d.kind == "toggle" || d.kind == "label") && (Norm(d.text) == Norm(text) || (d.text.Length == 0 && d.style == text))) {
+			if ((d.kind == "button" || d.kind.StartsWith("toggle") || d.kind == "label") && (Norm(d.text) == Norm(text) || (d.text.Length == 0 && d.style == text))) {
 				p = new Vector2(d.rect.x + d.rect.width / 2, Screen.height - (d.rect.y + d.rect.height / 2));
 				return true;
 			}

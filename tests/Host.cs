@@ -16,18 +16,20 @@ public static class Host
 	}
 
 	/// <summary>A fresh run: no scene, no saved settings, Config as the program starts it.</summary>
-	public static void Reset()
+	public static void Reset(bool keepPrefs = false)
 	{
+		var prefs = new List<KeyValuePair<string, int>>(PlayerPrefs.All());
 		Engine.Reset();
+		if (keepPrefs) foreach (var p in prefs) PlayerPrefs.SetInt(p.Key, p.Value);
 		foreach (var f in initial) f.Key.SetValue(null, f.Value);
 		GoogleIAB.ClearForTest();
 		AndroidJavaObject.Calls.Clear();
 		if (!registered) { Scenes.RegisterAll(); registered = true; }
 	}
 
-	public static void Start(bool android = false)
+	public static void Start(bool android = false, bool keepPrefs = false)
 	{
-		Reset();
+		Reset(keepPrefs);
 		if (android) Engine.platform = RuntimePlatform.Android;
 		Engine.Load("menu");
 		Engine.Frame();

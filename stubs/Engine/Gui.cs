@@ -130,7 +130,7 @@ namespace UnityEngine
 		public static bool Button(Rect r, string text, GUIStyle style) { Record("button", r, text, style); return Clicked(r); }
 		public static bool Toggle(Rect r, bool value, string text, GUIStyle style)
 		{
-			Record("toggle", r, text + (value ? " (on)" : " (off)"), style);
+			Record(value ? "toggle(on)" : "toggle(off)", r, text, style);
 			return Clicked(r) ? !value : value;
 		}
 	}

@@ -1,0 +1,21 @@
+using UnityEngine;
+using Xunit;
+
+public class SceneTests
+{
+	[Fact]
+	public void EveryMissionSceneLoadsAndRunsWithoutAnError()
+	{
+		Host.Start();
+		Menu menu = Host.Find<Menu>("Camera");
+		for (int i = 0; i < Config.AllMissions.Count; i++) {
+			Host.Find<Menu>("Camera").launchMission(i);
+			Host.Do("run 0.2\nkey Escape\nrun 2.5\naxis Vertical 1\nrun 1\naxis Vertical 0\nrun 1");
+			Assert.Equal(Config.AllMissions[i].Scene, Application.loadedLevelName);
+			Assert.Equal(1, Config.Step);
+			Host.Do("key Escape\nrun 0.5\ntap MenuBT\nrun 0.2");
+			Assert.Equal("menu", Application.loadedLevelName);
+		}
+		Assert.DoesNotContain(Engine.Logs, l => l.StartsWith("Exception") || l.StartsWith("Error"));
+	}
+}
