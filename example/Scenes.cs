@@ -1,7 +1,7 @@
 // The host's scene builders: the engine's scenes can't be loaded here, so each builder makes only the
 // objects the game's scripts look up by name or need, as plain boxes in a plain layout. The copter
 // starts at the origin facing +z; the red pad "PadFin" lies 20 ahead; a pit of water (layer 4) lies
-// to the left, x -25..-15, z 5..15, its surface 2.8 below the ground.
+// to the left, x -25..-15, z -5..5, its surface 2.8 below the ground.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -104,10 +104,10 @@ public static class Scenes
 		// The ground is four boxes around the pit; the pit's floor is 5 below.
 		Ground("Ground", new Vector3(-112.5f, -0.5f, 0), new Vector3(175, 1, 400));
 		Ground("Ground", new Vector3(107.5f, -0.5f, 0), new Vector3(245, 1, 400));
-		Ground("Ground", new Vector3(-20, -0.5f, -97.5f), new Vector3(10, 1, 205));
-		Ground("Ground", new Vector3(-20, -0.5f, 107.5f), new Vector3(10, 1, 185));
-		Ground("PoolFloor", new Vector3(-20, -5.5f, 10), new Vector3(10, 1, 10));
-		GameObject water = Obj("Water", null, new Vector3(-20, -3.9f, 10), 4);
+		Ground("Ground", new Vector3(-20, -0.5f, -102.5f), new Vector3(10, 1, 195));
+		Ground("Ground", new Vector3(-20, -0.5f, 102.5f), new Vector3(10, 1, 195));
+		Ground("PoolFloor", new Vector3(-20, -5.5f, 0), new Vector3(10, 1, 10));
+		GameObject water = Obj("Water", null, new Vector3(-20, -3.9f, 0), 4);
 		Box(water, new Vector3(10, 2.2f, 10), true);
 		MeshFilter mesh = Add<MeshFilter>(water);
 		mesh.mesh.vertices = new Vector3[] { new Vector3(-5, 0, -5), new Vector3(5, 0, -5), new Vector3(-5, 0, 5), new Vector3(5, 0, 5) };
