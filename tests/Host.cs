@@ -53,4 +53,42 @@ public static class Host
 	{
 		Do("tap " + line1 + "\ntap Go !\nrun 0.2\nkey Escape\nrun 2.2");
 	}
+
+	/// <summary>Opens every mission, as saved stars would.</summary>
+	public static void OpenAll()
+	{
+		foreach (OneMission m in Config.AllMissions) PlayerPrefs.SetInt("mission_" + m.Id, 1);
+	}
+
+	/// <summary>Flies the copter as a player would, with the climb, strafe and forward axes, until
+	/// it is within tolerance of the point; then lets go of the controls.</summary>
+	public static bool FlyTo(Vector3 target, float tolerance = 0.4f, float seconds = 30)
+	{
+		Transform apache = GameObject.Find("Apache").transform;
+		bool reached = false;
+		for (int i = 0; i < seconds * 60 && Config.Step != 2; i++) {
+			if (Vector3.Distance(target, apache.position) < tolerance) { reached = true; break; }
+			Steer(target);
+			Engine.Frame();
+		}
+		Do("axis Vertical2 0\naxis Horizontal 0\naxis Vertical 0\nrun 0.5");
+		return reached;
+	}
+
+	/// <summary>Sets the axes a player would hold to fly toward the point.</summary>
+	public static void Steer(Vector3 target)
+	{
+		Transform apache = GameObject.Find("Apache").transform;
+		Vector3 d = Quaternion.Inverse(apache.rotation) * (target - apache.position);
+		Engine.SetAxis("Vertical2", Mathf.Clamp(d.z / 4, -1, 1));
+		Engine.SetAxis("Horizontal", Mathf.Clamp(d.x / 3, -1, 1));
+		Engine.SetAxis("Vertical", Mathf.Clamp(d.y / 1.5f, -1, 1));
+	}
+
+	/// <summary>Lands on the pad, flying over it first.</summary>
+	public static void Land()
+	{
+		FlyTo(new Vector3(0, 3, 20));
+		Do("axis Vertical -1\nrun 3\naxis Vertical 0\nrun 3");
+	}
 }

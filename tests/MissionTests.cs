@@ -1,0 +1,111 @@
+using UnityEngine;
+using Xunit;
+
+public class MissionTests
+{
+	static string Labels() { string s = ""; foreach (Drawn d in GUI.LastFrame) s += d.text + "|"; return s; }
+
+	[Fact]
+	public void FireMissionFillsInTheWaterPutsOutTheFiresAndScoresTheWaterUsed()
+	{
+		Host.Start();
+		Host.OpenAll();
+		Host.Fly("Barbecue Fire");
+		FillWater bucket = Host.Find<FillWater>("Bucket");
+		Assert.True(Host.FlyTo(new Vector3(-20, 1, 0)));
+		Assert.True(Host.FlyTo(new Vector3(-20, -1.5f, 0)));
+		Assert.True(bucket.filling);
+		Host.Do("run 5.5");
+		Assert.True(GameObject.Find("FillButton").GetComponent<GUITexture>().pixelInset.height > 100);
+		Assert.True(Host.FlyTo(new Vector3(15, 4, 10)));
+		Assert.False(bucket.filling);
+		Host.Do("button Mitraillette\nrun 3");
+		Assert.True(bucket.vidanging);
+		FireWater[] fires = GameObject.Find("AllFire").GetComponentsInChildren<FireWater>();
+		Assert.Equal(0f, fires[0].Life);
+		Assert.Equal(1f, fires[1].Life);
+		Assert.False(Host.Find<Clignote>("PadFin").isWarning);
+		Assert.True(Host.FlyTo(new Vector3(15, 4, 16)));
+		Host.Do("run 2.5");
+		Assert.Equal(0f, fires[1].Life);
+		Assert.Contains("Fire is extinguished !", Labels());
+		Assert.True(Host.Find<Clignote>("PadFin").isWarning);
+		Host.Do("button Mitraillette");
+		Assert.False(bucket.vidanging);
+		float used = float.Parse(Config.winScore);
+		Host.Land();
+		Assert.Equal(2, Config.Step);
+		Assert.Equal(used <= 15 ? 3 : 2, Config.winNbStar);
+		Assert.Contains("your Water Use : " + used.ToString("F1"), Labels());
+	}
+
+	[Fact]
+	public void SaveRobotWalksTheRobotToTheRescueZoneOnceTheFiresAreOut()
+	{
+		Host.Start();
+		Host.OpenAll();
+		Host.Fly("Save Robot");
+		Host.FlyTo(new Vector3(-20, -1.5f, 0));
+		Host.Do("run 5.5");
+		Host.FlyTo(new Vector3(15, 4, 10));
+		Host.Do("button Mitraillette\nrun 3");
+		Host.FlyTo(new Vector3(15, 4, 16));
+		Host.Do("run 2");
+		Assert.DoesNotContain("Fire is extinguished !", Labels());
+		Host.Do("run 1.6");
+		Assert.Contains("Robot is going to", Labels());
+		Assert.Equal("walk", GameObject.Find("Robot").animation.playing);
+		Assert.False(Host.Find<Clignote>("PadFin").isWarning);
+		Host.Do("run 8");
+		Assert.Contains("Robot is safe !", Labels());
+		Assert.True(Vector3.Distance(GameObject.Find("Robot").transform.position, new Vector3(24, 0.5f, 14)) < 2);
+		Assert.True(Host.Find<Clignote>("PadFin").isWarning);
+		Host.Land();
+		Assert.Equal(2, Config.Step);
+		Assert.True(Config.winNbStar > 0);
+	}
+
+	[Fact]
+	public void FollowMeAiFliesTheChainShowsTheDistanceAndTheEndLightsThePad()
+	{
+		Host.Start();
+		Host.OpenAll();
+		Host.Fly("Follow Me");
+		Transform ai = GameObject.Find("AI").transform;
+		Vector3 start = ai.position;
+		Host.Do("axis Vertical 0.5\nrun 0.5");
+		Assert.Equal(start, ai.position);
+		Clignote pad = Host.Find<Clignote>("PadFin");
+		for (int i = 0; i < 60 * 90 && !pad.isWarning; i++) {
+			Host.Steer(ai.position);
+			Engine.Frame();
+			if (i == 300) Assert.Contains("Distance : " + Config.winScore + " m", Labels());
+		}
+		Assert.True(pad.isWarning);
+		Assert.Contains("Nobody can outrun you !", Labels());
+		float farthest = Config.currentScore;
+		Assert.InRange(farthest, 0.3f, 1f);
+		Assert.Equal(farthest.ToString("F1"), Config.winScore);
+		Host.Land();
+		Assert.Equal(2, Config.Step);
+		Assert.Equal(farthest <= 1.1f ? 3 : (farthest <= 1.6f ? 2 : 1), Config.winNbStar);
+	}
+
+	[Fact]
+	public void FollowMeLeftBehindFailsAsDistanced()
+	{
+		Host.Start();
+		Host.OpenAll();
+		Host.Fly("Follow Me 2");
+		Host.Do("axis Vertical 0.5\nrun 0.3\naxis Vertical 0");
+		while (float.Parse(Config.winScore) < 1.4f) Engine.Frame();
+		Engine.Frame();
+		Assert.Equal(1, Config.Step);
+		Assert.Contains(GUI.LastFrame, d => d.text.StartsWith("Distance : ") && d.color.r == 0.9f && d.color.g == 0.46f);
+		Host.Do("run 2");
+		Assert.Equal(2, Config.Step);
+		Host.Do("run 0.5");
+		Assert.Contains("You have been distanced", Labels());
+		Assert.Contains("Mission  Failed", Labels());
+	}
+}
