@@ -109,3 +109,101 @@ public class MissionTests
 		Assert.Contains("Mission  Failed", Labels());
 	}
 }
+
+public class CandleAndDockerTests
+{
+	static string Labels() { string s = ""; foreach (Drawn d in GUI.LastFrame) s += d.text + "|"; return s; }
+
+	[Fact]
+	public void CandlesGoOutOnceEachUnderTheCopterAndAllOutLightsThePad()
+	{
+		Host.Start();
+		Host.OpenAll();
+		Host.Fly("Candles");
+		Host.FlyTo(new Vector3(-14, 1, 0));
+		Host.FlyTo(new Vector3(-14, 1, 12));
+		Assert.Equal(0f, Config.currentScore);
+		Host.FlyTo(new Vector3(-2, 1, 12));
+		Assert.Equal(3f, Config.currentScore);
+		Assert.Contains("Candle : 3 / 6", Labels());
+		Assert.False(GameObject.Find("Mission").transform.Find("Candle1/Flame").gameObject.activeSelf);
+		// Back over a candle already out: it counts once.
+		Host.FlyTo(new Vector3(-10, 1, 12));
+		Assert.Equal(3f, Config.currentScore);
+		Assert.False(Host.Find<Clignote>("PadFin").isWarning);
+		Host.FlyTo(new Vector3(12, 1, 12));
+		Assert.Equal(6f, Config.currentScore);
+		Assert.Contains("The Candles are extinguished !", Labels());
+		Assert.True(Host.Find<Clignote>("PadFin").isWarning);
+		float time = float.Parse(Config.winScore);
+		Host.Land();
+		Assert.Equal(2, Config.Step);
+		Assert.Equal(time <= 21 ? 3 : (time <= 30 ? 2 : 1), Config.winNbStar);
+		Assert.Contains("your Time : " + time.ToString("F1") + " sec", Labels());
+	}
+
+	[Fact]
+	public void MagnetCarriesCansToTheTrashCountsEachOnceAndScoresTheBestLoad()
+	{
+		Host.Start();
+		Host.OpenAll();
+		Host.Fly("Docker");
+		CanMagnet[] cans = GameObject.Find("Mission").GetComponentsInChildren<CanMagnet>();
+		// Down onto the first can: it hangs from the magnet; the action button lets it go.
+		Host.FlyTo(new Vector3(3, 4, 5));
+		Host.FlyTo(new Vector3(3, 2.4f, 5), 0.2f, 5);
+		Assert.True(cans[0].isConnect);
+		Host.FlyTo(new Vector3(3, 4, 5));
+		Assert.True(cans[0].transform.position.y > 1);
+		Host.Do("button Mitraillette\nrun 1");
+		Assert.False(cans[0].isConnect);
+		Assert.True(cans[0].transform.position.y < 0.5f);
+
+		Host.FlyTo(new Vector3(3, 2.4f, 5), 0.2f, 5);
+		Host.FlyTo(new Vector3(3, 4, 5));
+		Host.FlyTo(new Vector3(10, 3, 10));
+		Assert.True(cans[0].isInTrash);
+		Assert.False(cans[0].isConnect);
+		Assert.Equal(1f, Config.currentScore);
+		Assert.Equal("1", Config.winScore);
+		// Two in one load: the best load is 2.
+		Host.FlyTo(new Vector3(-3, 4, 5));
+		Host.FlyTo(new Vector3(-3, 2.4f, 5), 0.2f, 5);
+		Host.FlyTo(new Vector3(0, 4, 9));
+		Host.FlyTo(new Vector3(0, 2.4f, 9), 0.2f, 5);
+		Assert.True(cans[1].isConnect && cans[2].isConnect);
+		Host.FlyTo(new Vector3(0, 4, 9));
+		Assert.False(Host.Find<Clignote>("PadFin").isWarning);
+		Host.FlyTo(new Vector3(10, 3, 10));
+		Assert.Equal(3f, Config.currentScore);
+		Assert.Equal("2", Config.winScore);
+		Assert.Contains("All Cans are in the", Labels());
+		Assert.True(Host.Find<Clignote>("PadFin").isWarning);
+		Assert.Equal(2, Config.winNbStar);
+		Host.Land();
+		Assert.Equal(2, Config.Step);
+		Assert.Contains("your Simultaneous : 2", Labels());
+	}
+
+	[Fact]
+	public void CanDroppedInWaterSinksRisesToTheSurfaceAndFloats()
+	{
+		Host.Start();
+		Host.OpenAll();
+		Host.Fly("After party");
+		CanMagnet can = GameObject.Find("Mission").GetComponentsInChildren<CanMagnet>()[1];
+		Host.FlyTo(new Vector3(-3, 4, 5));
+		Host.FlyTo(new Vector3(-3, 2.4f, 5), 0.2f, 5);
+		Host.FlyTo(new Vector3(-20, 3, 0));
+		Host.Do("button Mitraillette");
+		float lowest = 0;
+		for (int i = 0; i < 120; i++) { Engine.Frame(); lowest = Mathf.Min(lowest, can.transform.position.y); }
+		Assert.True(can.isInWatter);
+		Assert.InRange(lowest, -5f, -3.3f);
+		Host.Do("run 3");
+		Assert.Equal(-3f, can.transform.position.y, 1);
+		Assert.Equal(RigidbodyConstraints.FreezePositionY, can.rigidbody.constraints);
+		Host.Do("run 2");
+		Assert.Equal(-3f, can.transform.position.y, 1);
+	}
+}
