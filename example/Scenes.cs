@@ -332,7 +332,7 @@ public static class Scenes
 		Body(ball, true, true);
 		Sound(ball);
 		Add<BallImpact>(ball);
-		GameObject detail = Obj("Detail", null, new Vector3(5, 0.25f, -5));
+		GameObject detail = Obj("Detail", null, new Vector3(5, 0.25f, -5), 13);
 		Box(detail, new Vector3(0.5f, 0.5f, 0.5f));
 		Body(detail, true, false);
 		Sound(detail);
