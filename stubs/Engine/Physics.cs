@@ -211,6 +211,7 @@ namespace UnityEngine
 					bool trigger = a.isTrigger || b.isTrigger;
 					Bounds ba = a.WorldBounds(), bb = b.WorldBounds();
 					if (!ba.Overlaps(bb, trigger ? 0 : 0.01f)) continue;
+					if (!trigger && (ra == null || ra.isKinematic) && (rbb == null || rbb.isKinematic)) continue;
 					long key = Math.Min(Id(a), Id(b)) * 1000000L + Math.Max(Id(a), Id(b));
 					now.Add(key);
 					pairs[key] = new KeyValuePair<Collider, Collider>(a, b);
@@ -219,8 +220,6 @@ namespace UnityEngine
 						if (entered) { Collider x = a, y = b; messages.Add(delegate { TriggerMessage("OnTriggerEnter", x, y); }); }
 						continue;
 					}
-					if ((ra != null && ra.isKinematic) && (rbb == null || rbb.isKinematic)) continue;
-					if ((rbb != null && rbb.isKinematic) && ra == null) continue;
 					Vector3 relative = (ra != null ? ra.velocity : Vector3.zero) - (rbb != null ? rbb.velocity : Vector3.zero);
 					Vector3 normal = PushOut(a, ra, b, rbb, ba, bb);
 					Vector3 point = new Vector3(Mathf.Clamp(ba.c.x, bb.min.x, bb.max.x), Mathf.Clamp(ba.c.y, bb.min.y, bb.max.y), Mathf.Clamp(ba.c.z, bb.min.z, bb.max.z));
