@@ -92,7 +92,15 @@ public class ViewTests
 		Assert.Equal("FreeFlight", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0, Config.Step);
-		Host.Do("run 2.2\nkey Escape\nrun 0.5\ntap MenuBT\nrun 0.1");
+		// Leaving the application pauses the game; coming back keeps it paused and silent.
+		Host.Do("run 2.2");
+		Engine.ApplicationPause(true);
+		Host.Do("run 0.5");
+		Assert.Equal(3, Config.Step);
+		AudioListener.pause = false;
+		Engine.ApplicationPause(false);
+		Assert.True(AudioListener.pause);
+		Host.Do("tap MenuBT\nrun 0.1");
 		Assert.Equal("menu", Application.loadedLevelName);
 	}
 

@@ -304,6 +304,12 @@ namespace UnityEngine
 			for (int i = 0; i < n; i++) Frame();
 		}
 
+		/// <summary>The application leaving (true) or coming back to (false) the foreground.</summary>
+		public static void ApplicationPause(bool paused)
+		{
+			foreach (MonoBehaviour b in Running()) Send(b, "OnApplicationPause", paused);
+		}
+
 		public static void Print(string line) { Logs.Add(line); if (OnLog != null) OnLog(line); }
 
 		// Input, as the host sets it for the next frame.
