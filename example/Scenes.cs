@@ -382,6 +382,7 @@ public static class Scenes
 		Add<ParticleEmitter>(Obj("WaterFall1", null, Vector3.zero)).emit = false;
 		if (m.opt1 == 1) {
 			GameObject robot = Obj("Robot", null, new Vector3(20, 0.5f, 0));
+			Box(robot, new Vector3(1, 1, 1));
 			Sound(robot);
 			Add<Animation>(robot);
 			RobotAnim anim = Add<RobotAnim>(robot);

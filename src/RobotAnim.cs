@@ -183,6 +183,17 @@ public class RobotAnim : MonoBehaviour
 	}
 	
 	
+	void OnCollisionEnter(Collision check)
+	{
+		// The copter hitting the robot during the mission: it falls, and the mission fails 1.5 s later.
+		if(check.gameObject.layer == 8 && Config.Step == 1 && Step != 3 && Step != 4)
+		{
+			setRogDoll(true);
+			Step = 4;
+			time = 0.0f;
+		}
+	}
+	
 	//Setter
 	private void setRogDoll(bool isrog)
 	{

@@ -30,6 +30,9 @@ public class FlightTests
 		Assert.Equal(4, Config.Step);
 		Host.Do("run 0.5\nclick 400 240");
 		Assert.Equal(0, Config.Step);
+		Host.Start();
+		Host.Do("tap FreeFlight\ntap Go !\nrun 0.5\ntouch 1 Began 400 240\nrun 0.017");
+		Assert.Equal(0, Config.Step);
 
 		Host.Start(android: true);
 		Host.Do("touch 1 Began 400 48\nrun 0.017\ntouch 1 Ended 400 48\nrun 0.1");

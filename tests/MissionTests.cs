@@ -206,4 +206,19 @@ public class CandleAndDockerTests
 		Host.Do("run 2");
 		Assert.Equal(-3f, can.transform.position.y, 1);
 	}
+
+	[Fact]
+	public void HittingTheRobotFailsTheMission()
+	{
+		Host.Start();
+		Host.OpenAll();
+		Host.Fly("Save Robot");
+		Host.FlyTo(new Vector3(17, 1, 0));
+		Host.Do("axis Horizontal 0.5\nrun 1\naxis Horizontal 0\nrun 1");
+		Assert.Equal(1, Config.Step);
+		Host.Do("run 0.6\nrun 1");
+		Assert.Equal(2, Config.Step);
+		Assert.Contains("You have hit the Robot", Labels());
+		Assert.Contains("Mission  Failed", Labels());
+	}
 }
