@@ -73,7 +73,6 @@ namespace UnityEngine
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Color GetColor(string n) { Color c; return colors.TryGetValue(n, out c) ? c : Color.white; }
 		public void SetColor(string n, Color c) { colors[n] = c; }
-		public float GetFloat(string n) { float f; return floats.TryGetValue(n, out f) ? f : 0; }
 		public void SetFloat(string n, float f) { floats[n] = f; }
 		public Texture GetTexture(string n) { Texture t; return textures.TryGetValue(n, out t) ? t : null; }
 		public void SetTexture(string n, Texture t) { textures[n] = t; }

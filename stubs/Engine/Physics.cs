@@ -7,10 +7,9 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public enum ForceMode { Force, Acceleration, Impulse, VelocityChange }
+	public enum ForceMode { Acceleration, Impulse }
 
-	[Flags]
-	public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotation = 112 }
+	public enum RigidbodyConstraints { None, FreezePositionY }
 
 	public class Collider : Component
 	{
@@ -63,23 +62,16 @@ namespace UnityEngine
 		public bool useGravity = true;
 		public bool isKinematic;
 		public float drag;
-		public float mass = 1;
 		public RigidbodyConstraints constraints;
 
-		public void AddForce(Vector3 force) { AddForce(force, ForceMode.Force); }
+		/// <summary>A body of mass 1: an acceleration over the fixed step, or an impulse at once.</summary>
 		public void AddForce(Vector3 force, ForceMode mode)
 		{
-			switch (mode) {
-				case ForceMode.Force: velocity += force * (Time.fixedDeltaTime / mass); break;
-				case ForceMode.Acceleration: velocity += force * Time.fixedDeltaTime; break;
-				case ForceMode.Impulse: velocity += force / mass; break;
-				default: velocity += force; break;
-			}
+			velocity += mode == ForceMode.Acceleration ? force * Time.fixedDeltaTime : force;
 		}
-		public void AddRelativeForce(Vector3 force) { AddForce(transform.rotation * force, ForceMode.Force); }
 		public void AddRelativeForce(Vector3 force, ForceMode mode) { AddForce(transform.rotation * force, mode); }
 		/// <summary>Spin, kept as Euler degrees a second about the body's own axes.</summary>
-		public void AddRelativeTorque(Vector3 torque) { angularVelocity += torque * (Time.fixedDeltaTime / mass); }
+		public void AddRelativeTorque(Vector3 torque) { angularVelocity += torque * Time.fixedDeltaTime; }
 	}
 
 	public class Joint : Component { }
@@ -128,9 +120,6 @@ namespace UnityEngine
 			return list;
 		}
 
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { RaycastHit h; return Cast(origin, direction, 0, out h, maxDistance, -1); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { RaycastHit h; return Cast(origin, direction, 0, out h, maxDistance, layerMask); }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) { return Cast(origin, direction, 0, out hit, maxDistance, -1); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { return Cast(origin, direction, 0, out hit, maxDistance, layerMask); }
 		public static bool SphereCast(Vector3 origin, float radius, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { return Cast(origin, direction, radius, out hit, maxDistance, layerMask); }
 		public static bool Linecast(Vector3 start, Vector3 end, int layerMask)
@@ -195,10 +184,9 @@ namespace UnityEngine
 				if (rb == null || !go.activeInHierarchy || rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				if (rb.drag > 0) rb.velocity = rb.velocity * (1f / (1f + rb.drag * dt));
-				if ((rb.constraints & RigidbodyConstraints.FreezePositionY) != 0) rb.velocity.y = 0;
+				if (rb.constraints == RigidbodyConstraints.FreezePositionY) rb.velocity.y = 0;
 				go.transform.position += rb.velocity * dt;
-				if (rb.angularVelocity != Vector3.zero && (rb.constraints & RigidbodyConstraints.FreezeRotation) == 0)
-					go.transform.Rotate(rb.angularVelocity * dt);
+				if (rb.angularVelocity != Vector3.zero) go.transform.Rotate(rb.angularVelocity * dt);
 			}
 			HashSet<long> now = new HashSet<long>();
 			List<Action> messages = new List<Action>();

@@ -108,7 +108,6 @@ namespace UnityEngine
 		public static string pendingScene;
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
 		public const float FrameTime = 1f / 60f;
-		public static long FrameCount;
 		public static Action<string> OnLog, OnLoaded, OnUrl;
 		public static readonly List<string> Logs = new List<string>();
 		public static readonly List<string> OpenedUrls = new List<string>();
@@ -121,7 +120,6 @@ namespace UnityEngine
 			if (!builders.ContainsKey(scene)) order.Add(scene);
 			builders[scene] = build;
 		}
-		public static IList<string> Scenes { get { return order; } }
 		internal static int SceneIndex(string name) { return order.IndexOf(name); }
 		internal static string SceneName(int i) { return order[i]; }
 
@@ -131,7 +129,7 @@ namespace UnityEngine
 			foreach (GameObject go in objects.ToArray()) Kill(go);
 			objects.Clear(); destroyQueue.Clear(); Logs.Clear(); OpenedUrls.Clear();
 			PlayerPrefs.ints.Clear();
-			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; fixedAccumulator = 0; FrameCount = 0;
+			Time.time = 0; Time.timeScale = 1; Time.deltaTime = 0; fixedAccumulator = 0;
 			Input.axes.Clear(); Input.buttonsDown.Clear(); Input.keysDown.Clear(); Input.touchList.Clear();
 			Input.mouseHeld = Input.mouseDown = Input.mouseUp = false; Input.acceleration = Vector3.zero;
 			platform = RuntimePlatform.WindowsPlayer; pendingScene = null; loadedScene = string.Empty;
@@ -262,7 +260,6 @@ namespace UnityEngine
 		/// LateUpdate, OnGUI, image effects, then destroys and a pending scene load.</summary>
 		public static void Frame()
 		{
-			FrameCount++;
 			Time.deltaTime = FrameTime * Time.timeScale;
 			Time.time += Time.deltaTime;
 			foreach (MonoBehaviour b in Running())
