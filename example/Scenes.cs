@@ -230,7 +230,7 @@ public static class Scenes
 		Add<Fps>(Obj("GuiControl", null, Vector3.zero)).gameObject.AddComponent<ManageGUI>();
 		Transform all = Obj("AllControls", null, Vector3.zero).transform;
 		Transform pads = Obj("PadControls", null, Vector3.zero).transform;
-		Control("LeftPad", pads).gameObject.AddComponent<GuiPad>().Normalize = true;
+		Control("LeftPad", all).gameObject.AddComponent<GuiPad>().Normalize = true;
 		Control("RightPad", pads).gameObject.AddComponent<GuiPad>().Normalize = true;
 		Control("CenterPad", all).gameObject.AddComponent<GuiPad>();
 		foreach (string b in new string[] { "CameraButton", "PauseButton", "FireButton", "CanadairButton" })

@@ -69,6 +69,7 @@ public class Menu : MonoBehaviour {
 		textNoAds.UpdateMe();
 		if (textControls.Status == 3) {
 			audioClic.Play();
+			Config.Pad = (Config.Pad + 1) % 3;
 			mySimpleDiag.showDialog(3);
 		}
 		else if (textCredits.Status == 3) {
@@ -105,15 +106,15 @@ public class Menu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// The last mission is the secret one, shut until the coin is found; any other needs a saved
-	/// star on the mission before it in the list.
+	/// The last mission is the secret one, shut until the coin is found; any other after the first
+	/// needs a saved star on the first, the tutorial's free flight.
 	/// </summary>
 	private void openMission (int i) {
 		int last = Config.AllMissions.Count - 1;
 		if (i == last && !Config.showSecretMission) {
 			mySimpleDiag.showDialog(4);
 		}
-		else if (i > 0 && i != last && PlayerPrefs.GetInt("mission_" + Config.AllMissions[i - 1].Id, 0) == 0) {
+		else if (i > 0 && i != last && PlayerPrefs.GetInt("mission_" + Config.AllMissions[0].Id, 0) == 0) {
 			mySimpleDiag.showDialog(1);
 		}
 		else {

@@ -73,9 +73,11 @@ public class FlightTests
 		Assert.InRange(Vector3.Dot(Apache.position - p, Apache.right), 5.5f, 6.5f);
 		Assert.Equal(yaw, Apache.eulerAngles.y, 1);
 		// In pad mode 2 the two sideways axes swap.
-		Config.Pad = 2;
+		Host.Do("key Escape\nrun 0.5\ntap MenuBT\nrun 0.1");
+		Host.Controls(2);
+		Host.Fly("FreeFlight");
 		Host.Do("axis Horizontal 1\nrun 1\naxis Horizontal 0\nrun 0.5");
-		Assert.InRange(Turned(yaw, Apache.eulerAngles.y), 40f, 60f);
+		Assert.InRange(Apache.eulerAngles.y, 40f, 60f);
 	}
 
 	[Fact]

@@ -54,6 +54,17 @@ public static class Host
 		Do("tap " + line1 + "\ntap Go !\nrun 0.2\nkey Escape\nrun 2.2");
 	}
 
+	/// <summary>In the menu, steps "Controls" to the pad mode (0 tilt, 1 easy, 2 real) and ticks or
+	/// unticks "Left-Handed Mode" in its dialog, as a player does.</summary>
+	public static void Controls(int pad, bool leftHand = false)
+	{
+		bool toggle = leftHand != Config.leftHand;
+		int presses = (pad + 3 - Config.Pad) % 3;
+		if (toggle && presses == 0) presses = 3;
+		for (int i = 1; i <= presses; i++)
+			Do("tap MenuControls" + (toggle && i == presses ? "\ntap Left-Handed Mode" : "") + "\ntap OK");
+	}
+
 	/// <summary>Opens every mission, as saved stars would.</summary>
 	public static void OpenAll()
 	{

@@ -78,7 +78,7 @@ public class MenuDialogTests
 	public void LockedAndSecretMissionsShowTheirNoticesUntilOpened()
 	{
 		Host.Start();
-		Host.Do("tap Pool Rings");
+		Host.Do("tap Save Robot");
 		Assert.Equal(1, Host.Find<SimpleDiag>("Camera").getShowDialog());
 		Assert.Contains("\"You cannot start\"", Host.Screen());
 		Host.Do("tap RetourBT\ntap Escort Train 2");
@@ -86,19 +86,22 @@ public class MenuDialogTests
 		Assert.Contains("\"Find the inside secret coin\"", Host.Screen());
 		Host.Do("tap RetourBT");
 		Assert.Equal(0, Host.Find<SimpleDiag>("Camera").getShowDialog());
-		// A star on the mission before it opens a mission.
-		PlayerPrefs.SetInt("mission_1", 1);
-		Host.Do("tap Pool Rings");
+		// The free flight won opens every mission but the secret one.
+		Host.Fly("FreeFlight");
+		Host.Land();
+		Host.Do("tap MenuBT\nrun 1\ntap Save Robot");
 		Assert.Equal(2, Host.Find<SimpleDiag>("Camera").getShowDialog());
+		Host.Do("tap RetourBT\ntap Escort Train 2");
+		Assert.Equal(4, Host.Find<SimpleDiag>("Camera").getShowDialog());
 	}
 
 	[Fact]
-	public void ControlsHelpShowsThePadModeAndTheLeftHandedToggleIsSavedAndReadBack()
+	public void ControlsStepThroughThePadModesAndTheLeftHandedToggleIsSavedAndReadBack()
 	{
 		Host.Start();
 		Host.Do("tap MenuControls");
 		Assert.Equal(3, Host.Find<SimpleDiag>("Camera").getShowDialog());
-		Assert.Contains("\"Easy Control\"", Host.Screen());
+		Assert.Contains("\"Real Control\"", Host.Screen());
 		Assert.Contains("toggle(off) \"Left-Handed Mode\"", Host.Screen());
 		Host.Do("tap Left-Handed Mode");
 		Assert.True(Config.leftHand);
@@ -108,12 +111,15 @@ public class MenuDialogTests
 		Assert.Equal(0, PlayerPrefs.GetInt("lefthand"));
 		Host.Do("tap Left-Handed Mode\ntap OK");
 		Assert.Equal(0, Host.Find<SimpleDiag>("Camera").getShowDialog());
+		Host.Do("tap MenuControls");
+		Assert.Contains("\"Tilt Control\"", Host.Screen());
+		Host.Do("tap OK\ntap MenuControls");
+		Assert.Contains("\"Easy Control\"", Host.Screen());
 
 		Host.Start(keepPrefs: true);
 		Assert.True(Config.leftHand);
-		Config.Pad = 0;
 		Host.Do("tap MenuControls");
-		Assert.Contains("\"Tilt Control\"", Host.Screen());
+		Assert.Contains("\"Real Control\"", Host.Screen());
 		Assert.Contains("toggle(on) \"Left-Handed Mode\"", Host.Screen());
 	}
 

@@ -6,13 +6,13 @@ public class TouchTests
 	static Transform Apache { get { return GameObject.Find("Apache").transform; } }
 	static GUITexture Gui(string name) { return GameObject.Find(name).GetComponent<GUITexture>(); }
 
-	/// <summary>On Android, from the menu into a mission, its intro skipped with Back.</summary>
+	/// <summary>The mode picked in the menu, then on Android into a mission, its intro skipped with Back.</summary>
 	static void Fly(int mission, int pad = 1, bool leftHand = false)
 	{
-		Host.Start(android: true);
-		foreach (OneMission m in Config.AllMissions) PlayerPrefs.SetInt("mission_" + m.Id, 1);
-		Config.Pad = pad;
-		Config.leftHand = leftHand;
+		Host.Start();
+		Host.OpenAll();
+		Host.Controls(pad, leftHand);
+		Host.Do("platform android");
 		Host.Find<Menu>("Camera").launchMission(mission);
 		Host.Do("run 0.2\nbutton Back\nrun 2.2");
 		Assert.Equal(5, Config.Step);
@@ -131,5 +131,9 @@ public class TouchTests
 		p = Apache.position;
 		Host.Do("run 1");
 		Assert.Equal(0f, Vector3.Distance(p, Apache.position), 2);
+		// The left pad climbs in tilt mode too.
+		Assert.Contains("guitexture LeftPad", Host.Screen());
+		Host.Do("touch 1 Began 88 275\nrun 0.017\ntouch 1 Stationary 88 275\nrun 1\ntouch 1 Ended 88 275\nrun 0.6");
+		Assert.True(Apache.position.y > p.y + 3);
 	}
 }

@@ -123,7 +123,7 @@ public class WeaponTests
 
 		// Left-handed, the hint names the other pad; the button again stops at once.
 		Host.Start(keepPrefs: true);
-		Config.leftHand = true;
+		Host.Controls(1, true);
 		Host.Fly("FreeFlight");
 		Host.Do("button Tuto\nrun 3.8");
 		Assert.Contains(GUI.LastFrame, d => d.text == "right pad");
