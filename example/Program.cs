@@ -4,11 +4,20 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
 
 public static class Program
 {
+	/// <summary>Every field of Config as the program starts it, read before anything runs.</summary>
+	static readonly Dictionary<FieldInfo, object> initial = new Dictionary<FieldInfo, object>();
+
+	static Program()
+	{
+		foreach (FieldInfo f in typeof(Config).GetFields()) initial[f] = f.GetValue(null);
+	}
+
 	public static int Main(string[] args)
 	{
 		CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
@@ -63,6 +72,8 @@ public static class Program
 			case "platform":
 				Engine.platform = w[1] == "android" ? RuntimePlatform.Android : RuntimePlatform.WindowsPlayer;
 				return "";
+			case "fps": Engine.FrameTime = 1 / F(w[1]); return "";
+			case "restart": Restart(); return "";
 			case "screen": return ScreenText();
 			case "state": return State();
 			case "prefs":
@@ -71,6 +82,20 @@ public static class Program
 				return s;
 			default: return "unknown command: " + w[0] + "\n";
 		}
+	}
+
+	/// <summary>Starts the program again in place, as a new run: no scene, time or input, every
+	/// field of Config as at start, the saved settings, platform and frame rate kept; then "menu".</summary>
+	public static void Restart()
+	{
+		List<KeyValuePair<string, int>> prefs = new List<KeyValuePair<string, int>>(PlayerPrefs.All());
+		RuntimePlatform platform = Engine.platform;
+		Engine.Reset();
+		foreach (KeyValuePair<string, int> p in prefs) PlayerPrefs.SetInt(p.Key, p.Value);
+		Engine.platform = platform;
+		foreach (KeyValuePair<FieldInfo, object> f in initial) f.Key.SetValue(null, f.Value);
+		Engine.Load("menu");
+		Engine.Frame();
 	}
 
 	static void Click(float x, float y)
@@ -134,6 +159,8 @@ public static class Program
 			+ "winNbStar: " + Config.winNbStar + "\n"
 			+ "view: " + Config.isCockpit + "\n"
 			+ "apache: " + (apache == null ? "none" : apache.transform.position.ToString()) + "\n"
+			+ "yaw: " + (apache == null ? "none" : apache.transform.eulerAngles.y.ToString("F1")) + "\n"
+			+ "camera: " + (Camera.main == null ? "none" : Camera.main.transform.position.ToString()) + "\n"
 			+ "pad: " + (pad == null ? "none" : pad.transform.position.ToString()) + "\n";
 	}
 }

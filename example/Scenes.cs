@@ -67,6 +67,9 @@ public static class Scenes
 		GameObject cam = Obj("Camera", null, new Vector3(0, 1, -10));
 		cam.tag = "MainCamera";
 		Add<Camera>(cam);
+		// The debug overlays draw in front of the menu (GUI depth 0 against 2), so they come first.
+		Add<test>(cam);
+		Add<testAdmob>(cam);
 		Add<Menu>(cam);
 		SimpleDiag diag = Add<SimpleDiag>(cam);
 		diag.fond = Tex("fond");
@@ -76,8 +79,6 @@ public static class Scenes
 		Add<Iap>(cam);
 		Add<AdmobController>(cam);
 		Add<TwitterController>(cam);
-		Add<test>(cam);
-		Add<testAdmob>(cam);
 		Sound(Obj("ClicButton", null, Vector3.zero));
 		MenuEntry("MenuControls", "Controls", 0.2f);
 		MenuEntry("MenuCredits", "Credits", 0.5f);
@@ -383,6 +384,7 @@ public static class Scenes
 		if (m.opt1 == 1) {
 			GameObject robot = Obj("Robot", null, new Vector3(20, 0.5f, 0));
 			Box(robot, new Vector3(1, 1, 1));
+			Body(robot, true, true);
 			Sound(robot);
 			Add<Animation>(robot);
 			RobotAnim anim = Add<RobotAnim>(robot);

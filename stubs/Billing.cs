@@ -1,6 +1,7 @@
 // Stand-in for the store's billing plug-in (GoogleIAB, GoogleIABManager and its events,
 // GooglePurchase, GoogleSkuInfo). It answers unpaid: billing is supported, the inventory holds no
-// purchase and a purchase fails. Only a test's own call to HandPurchaseForTest gives it one.
+// purchase and a purchase fails. Only a test's own call to HandPurchaseForTest gives it one; a
+// purchase that succeeded is kept, as a store keeps it, and listed in the inventory.
 using System;
 using System.Collections.Generic;
 
@@ -36,13 +37,14 @@ public static class GoogleIABManager
 public static class GoogleIAB
 {
 	static readonly List<GooglePurchase> handed = new List<GooglePurchase>();
+	static readonly List<GooglePurchase> owned = new List<GooglePurchase>();
 
 	/// <summary>For tests only: the next purchase of this product succeeds.</summary>
 	public static void HandPurchaseForTest(string productId)
 	{
 		handed.Add(new GooglePurchase { productId = productId, purchaseState = GooglePurchase.GooglePurchaseState.Purchased });
 	}
-	public static void ClearForTest() { handed.Clear(); }
+	public static void ClearForTest() { handed.Clear(); owned.Clear(); }
 
 	public static void init(string publicKey) { GoogleIABManager.BillingSupported(); }
 
@@ -50,7 +52,7 @@ public static class GoogleIAB
 	{
 		List<GoogleSkuInfo> infos = new List<GoogleSkuInfo>();
 		foreach (string s in skus) infos.Add(new GoogleSkuInfo { productId = s });
-		GoogleIABManager.Inventory(new List<GooglePurchase>(), infos);
+		GoogleIABManager.Inventory(new List<GooglePurchase>(owned), infos);
 	}
 
 	public static void purchaseProduct(string sku)
@@ -58,6 +60,7 @@ public static class GoogleIAB
 		GooglePurchase p = handed.Find(x => x.productId == sku);
 		if (p == null) { GoogleIABManager.PurchaseFailed("unpaid: no purchase was made"); return; }
 		handed.Remove(p);
+		owned.Add(p);
 		GoogleIABManager.PurchaseSucceeded(p);
 	}
 }

@@ -34,9 +34,10 @@ public class FlightTests
 		Host.Do("tap FreeFlight\ntap Go !\nrun 0.5\ntouch 1 Began 400 240\nrun 0.017");
 		Assert.Equal(0, Config.Step);
 
+		// On Android a finger presses the menu's buttons.
 		Host.Start(android: true);
-		Host.Do("touch 1 Began 400 48\nrun 0.017\ntouch 1 Ended 400 48\nrun 0.1");
-		Host.Find<Menu>("Camera").launchMission(0);
+		Host.Do("touch 0 Began 70 325\nrun 0.017\ntouch 0 Ended 70 325\nrun 0.017\ntouch 0 Began 400 135\nrun 0.017\ntouch 0 Ended 400 135\nrun 0.017");
+		Assert.Equal("FreeFlight", Application.loadedLevelName);
 		Host.Do("run 1\nbutton Back");
 		Assert.Equal(0, Config.Step);
 	}
@@ -138,10 +139,11 @@ public class FlightTests
 		Host.Do("run 0.1");
 		Assert.Equal(2, Config.Step);
 
+		// Along the ground into the pad's side: its side is touched, not its top.
 		Host.Start();
 		Host.Fly("FreeFlight");
-		GameObject.Find("PadFin").transform.position = new Vector3(0, 1, 6);
-		Host.Do("axis Vertical2 0.3\nrun 2");
+		Host.Do("axis Vertical -1\nrun 0.5\naxis Vertical 0\naxis Vertical2 0.6\nrun 4");
 		Assert.Equal(1, Config.Step);
+		Assert.InRange(Apache.position.z, 16.5f, 17.1f);
 	}
 }

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -8,31 +7,18 @@ using Xunit;
 public static class Host
 {
 	static bool registered;
-	static readonly Dictionary<System.Reflection.FieldInfo, object> initial = new Dictionary<System.Reflection.FieldInfo, object>();
 
-	static Host()
+	/// <summary>A fresh run on a new device: no saved settings, no purchase, 60 frames a second;
+	/// then the program starts as the host's restart starts it.</summary>
+	public static void Start(bool android = false)
 	{
-		foreach (var f in typeof(Config).GetFields()) initial[f] = f.GetValue(null);
-	}
-
-	/// <summary>A fresh run: no scene, no saved settings, Config as the program starts it.</summary>
-	public static void Reset(bool keepPrefs = false)
-	{
-		var prefs = new List<KeyValuePair<string, int>>(PlayerPrefs.All());
+		if (!registered) { Scenes.RegisterAll(); registered = true; }
 		Engine.Reset();
-		if (keepPrefs) foreach (var p in prefs) PlayerPrefs.SetInt(p.Key, p.Value);
-		foreach (var f in initial) f.Key.SetValue(null, f.Value);
+		Engine.FrameTime = 1f / 60;
 		GoogleIAB.ClearForTest();
 		AndroidJavaObject.Calls.Clear();
-		if (!registered) { Scenes.RegisterAll(); registered = true; }
-	}
-
-	public static void Start(bool android = false, bool keepPrefs = false)
-	{
-		Reset(keepPrefs);
 		if (android) Engine.platform = RuntimePlatform.Android;
-		Engine.Load("menu");
-		Engine.Frame();
+		Program.Restart();
 	}
 
 	/// <summary>Runs the commands, one a line; answers what they printed.</summary>

@@ -6,7 +6,7 @@ public class MenuTests
 	[Fact]
 	public void StartUpSetsConfigFromScreenAndSavedSettingsAndBuildsTheMissions()
 	{
-		Host.Reset();
+		Host.Start();
 		Screen.width = 1600;
 		Screen.height = 960;
 		try {
@@ -14,8 +14,7 @@ public class MenuTests
 			PlayerPrefs.SetInt("lowfps", 1);
 			PlayerPrefs.SetInt("showSecretMission", 1);
 			PlayerPrefs.SetInt("mission1", 1);
-			Engine.Load("menu");
-			Engine.Frame();
+			Host.Do("restart");
 			Assert.Equal(2f, Config.WidthRatio);
 			Assert.Equal(2f, Config.HeightRatio);
 			Assert.True(Config.leftHand && Config.LOW_FPS && Config.showSecretMission && Config.NOADS && Config.isInitailzed);
@@ -116,7 +115,7 @@ public class MenuDialogTests
 		Host.Do("tap OK\ntap MenuControls");
 		Assert.Contains("\"Easy Control\"", Host.Screen());
 
-		Host.Start(keepPrefs: true);
+		Host.Do("restart");
 		Assert.True(Config.leftHand);
 		Host.Do("tap MenuControls");
 		Assert.Contains("\"Real Control\"", Host.Screen());
@@ -197,6 +196,9 @@ public class MenuDialogTests
 		Assert.True(Config.NOADS);
 		Assert.Equal(1, PlayerPrefs.GetInt("mission1"));
 		Assert.NotSame(before, Host.Find<Menu>("Camera"));
+		// The store keeps the purchase: in a later run it is restored, not bought again.
+		Host.Do("restart\nmouse down 640 48\nmouse up 640 48");
+		Assert.Contains("label \"Thank you very much !\"", Host.Screen());
 	}
 
 	[Fact]

@@ -216,6 +216,7 @@ public class CandleAndDockerTests
 		Host.FlyTo(new Vector3(17, 1, 0));
 		Host.Do("axis Horizontal 0.5\nrun 1\naxis Horizontal 0\nrun 1");
 		Assert.Equal(1, Config.Step);
+		Assert.False(GameObject.Find("Robot").rigidbody.isKinematic);
 		Host.Do("run 0.6\nrun 1");
 		Assert.Equal(2, Config.Step);
 		Assert.Contains("You have hit the Robot", Labels());

@@ -59,11 +59,9 @@ public class BehaviourTests
 		Assert.False(shadow.GetComponent<Renderer>().enabled);
 		Assert.True(spray.emit);
 		Assert.Equal(-2.6f, spray.transform.position.y, 2);
-		Config.LOW_FPS = true;
-		Host.Do("run 0.2");
+		Host.Do("fps 12\nrun 6");
 		Assert.False(spray.emit);
-		Config.LOW_FPS = false;
-		Host.Do("run 0.2");
+		Host.Do("fps 60\nrun 6");
 		Assert.True(spray.emit);
 		Host.Do("key Escape\nrun 0.3\nkey Escape\nrun 0.3");
 		Config.Step = 2;
@@ -98,23 +96,20 @@ public class BehaviourTests
 	{
 		Host.Start();
 		Host.Fly("FreeFlight");
-		Config.constLowFps = 100;
-		Host.Do("run 3");
+		Host.Do("fps 12\nrun 3");
 		Assert.False(Config.LOW_FPS);
 		Host.Do("run 2");
 		Assert.True(Config.LOW_FPS);
-		Config.constLowFps = 20;
 		Config.forceLOWFPS = true;
-		Host.Do("run 6");
+		Host.Do("fps 60\nrun 6");
 		Assert.True(Config.LOW_FPS);
 		Config.forceLOWFPS = false;
 		Host.Do("run 5");
 		Assert.False(Config.LOW_FPS);
-		Config.constLowFps = 100;
-		Host.Do("run 5");
+		Host.Do("fps 12\nrun 6");
 		Host.Land();
 		Assert.Equal(1, PlayerPrefs.GetInt("lowfps"));
-		Host.Start(keepPrefs: true);
+		Host.Do("restart");
 		Assert.True(Config.LOW_FPS);
 	}
 
@@ -148,11 +143,11 @@ public class BehaviourTests
 		Assert.NotEqual(lampScale, lamp.localScale.x);
 		Assert.InRange(lamp.localScale.x, 0f, 2f);
 		Assert.Equal(50f, Mathf.Repeat(gun.localEulerAngles.z - gunZ, 360), 0);
-		Config.LOW_FPS = true;
+		Host.Do("fps 12\nrun 6");
 		waveY = water.vertices[0].y;
 		Host.Do("run 0.2");
 		Assert.Equal(waveY, water.vertices[0].y);
-		Config.LOW_FPS = false;
+		Host.Do("fps 60\nrun 6");
 
 		// The rotors follow the climb control, and spin down after the end.
 		RotateY pale1 = Host.Find<RotateY>("modele_pale1");
@@ -259,5 +254,8 @@ public class BehaviourTests
 		Assert.Equal(0.1f, Config.test, 3);
 		foreach (string b in new[] { "show", "reload", "hide" })
 			Assert.Contains(GUI.LastFrame, d => d.text == b && d.kind == "button" && d.script == "testAdmob");
+		// In front of the menu, "hide" takes the click before the mission button under it.
+		Host.Do("tap hide");
+		Assert.Equal(0, Host.Find<SimpleDiag>("Camera").getShowDialog());
 	}
 }

@@ -85,10 +85,12 @@ public class ViewTests
 		Assert.False(AudioListener.pause);
 		Assert.NotNull(GameObject.Find("CenterPad"));
 
-		// The pause button on screen, then the panel's own buttons.
-		Host.Do("mouse down 50 434\nmouse up 400 240\nrun 0.5");
+		// A click on the pause button pauses; the panel's own button over it closes the panel.
+		Host.Do("click 50 434\nrun 0.5");
 		Assert.Equal(3, Config.Step);
-		Host.Do("tap RestartBT\nrun 0.1");
+		Host.Do("tap PauseBT\nrun 0.5");
+		Assert.Equal(5, Config.Step);
+		Host.Do("click 50 434\nrun 0.5\ntap RestartBT\nrun 0.1");
 		Assert.Equal("FreeFlight", Application.loadedLevelName);
 		Assert.Equal(1f, Time.timeScale);
 		Assert.Equal(0, Config.Step);
@@ -149,7 +151,9 @@ public class ViewTests
 		Host.Do("run 0.1");
 		Assert.Equal(5, GUI.LastFrame.Count(d => d.text == "Outlined" && d.color.a == 1));
 		Assert.Equal(5, GUI.LastFrame.Count(d => d.text == "Second"));
-		Config.LOW_FPS = true;
+		// On a slow device the outline goes.
+		Host.Do("fps 12\nrun 6");
+		write.ecrire("Outlined", "Second", 2, 1, 1);
 		Host.Do("run 0.1");
 		Assert.Equal(1, GUI.LastFrame.Count(d => d.text == "Outlined"));
 	}

@@ -122,7 +122,7 @@ public class WeaponTests
 		Assert.False(Host.Find<Tuto>("Tuto").enabled);
 
 		// Left-handed, the hint names the other pad; the button again stops at once.
-		Host.Start(keepPrefs: true);
+		Host.Do("restart");
 		Host.Controls(1, true);
 		Host.Fly("FreeFlight");
 		Host.Do("button Tuto\nrun 3.8");

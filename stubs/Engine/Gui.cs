@@ -1,7 +1,9 @@
 // Stand-in for the game engine's immediate-mode GUI (namespace UnityEngine). Each pass keeps what
 // was drawn (labels, buttons, toggles, boxes, textures, with rects counted from the top left) so the
-// host can print the screen. A button or toggle answers a mouse release inside its rect; after
-// Event.current.Use() no later control of that pass sees it.
+// host can print the screen. A button or toggle answers a mouse release inside its rect when the
+// press began inside that same control (the same script, the same place in its drawing order) while
+// it was on screen, drawn by the frame before. On Android the first touch is the GUI's mouse too.
+// After Event.current.Use() no later control of that pass sees it.
 using System;
 using System.Collections.Generic;
 
@@ -100,13 +102,36 @@ namespace UnityEngine
 		internal static float angle;
 		internal static string script = string.Empty;
 		internal static readonly List<Drawn> drawn = new List<Drawn>();
+		static object owner, hotOwner;
+		static int control, hotControl;
+		static bool pressed, released;
+		static HashSet<KeyValuePair<object, int>> shown = new HashSet<KeyValuePair<object, int>>(), showing = new HashSet<KeyValuePair<object, int>>();
+		static Vector2 pointer;
 		/// <summary>What the last frame's GUI pass drew, in order.</summary>
 		public static IList<Drawn> LastFrame { get { return drawn; } }
 
-		internal static void BeginFrame() { drawn.Clear(); Event.current = new Event(); }
-		internal static void BeginScript(string name)
+		/// <summary>Reads the GUI's mouse for the frame: the mouse, or on Android the first touch.</summary>
+		internal static void BeginFrame()
 		{
-			skin = defaultSkin; color = Color.white; enabled = true; angle = 0; script = name;
+			drawn.Clear();
+			Event.current = new Event();
+			HashSet<KeyValuePair<object, int>> last = shown;
+			shown = showing;
+			showing = last;
+			showing.Clear();
+			if (released) hotOwner = null; // the last frame's release ended any press
+			pressed = Input.mouseDown; released = Input.mouseUp;
+			Vector2 p = Input.mousePosition;
+			if (Application.platform == RuntimePlatform.Android && Input.touchCount > 0) {
+				Touch t = Input.GetTouch(0);
+				pressed = t.phase == TouchPhase.Began; released = t.phase == TouchPhase.Ended; p = t.position;
+			}
+			pointer = new Vector2(p.x, Screen.height - p.y);
+		}
+		internal static void BeginScript(MonoBehaviour b)
+		{
+			skin = defaultSkin; color = Color.white; enabled = true; angle = 0; script = b.GetType().Name;
+			owner = b; control = 0;
 		}
 
 		static void Record(string kind, Rect r, string text, GUIStyle style)
@@ -115,9 +140,14 @@ namespace UnityEngine
 		}
 		static bool Clicked(Rect r)
 		{
-			if (!enabled || Event.current.used || !Input.mouseUp) return false;
-			Vector2 p = new Vector2(Input.mousePosition.x, Screen.height - Input.mousePosition.y);
-			if (!r.Contains(p)) return false;
+			int id = ++control;
+			KeyValuePair<object, int> key = new KeyValuePair<object, int>(owner, id);
+			showing.Add(key);
+			if (!enabled || Event.current.used) return false;
+			if (pressed && shown.Contains(key) && r.Contains(pointer)) { hotOwner = owner; hotControl = id; Event.current.Use(); }
+			if (!released || hotOwner != owner || hotControl != id) return false;
+			hotOwner = null;
+			if (!r.Contains(pointer)) return false;
 			Event.current.Use();
 			return true;
 		}

@@ -108,6 +108,7 @@ namespace UnityEngine
 		static readonly HashSet<long> touching = new HashSet<long>();
 		static readonly Dictionary<long, KeyValuePair<Collider, Collider>> pairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 		static readonly Dictionary<Collider, long> ids = new Dictionary<Collider, long>();
+		static readonly Dictionary<Rigidbody, Vector3> stepMove = new Dictionary<Rigidbody, Vector3>();
 		static long nextId;
 
 		static List<Collider> All()
@@ -179,12 +180,14 @@ namespace UnityEngine
 		internal static void Simulate(float dt)
 		{
 			List<Collider> all = All();
+			stepMove.Clear();
 			foreach (GameObject go in Engine.Objects()) {
 				Rigidbody rb = go.rigidbody;
 				if (rb == null || !go.activeInHierarchy || rb.isKinematic) continue;
 				if (rb.useGravity) rb.velocity += gravity * dt;
 				if (rb.drag > 0) rb.velocity = rb.velocity * (1f / (1f + rb.drag * dt));
 				if (rb.constraints == RigidbodyConstraints.FreezePositionY) rb.velocity.y = 0;
+				stepMove[rb] = rb.velocity * dt;
 				go.transform.position += rb.velocity * dt;
 				if (rb.angularVelocity != Vector3.zero) go.transform.Rotate(rb.angularVelocity * dt);
 			}
@@ -232,12 +235,19 @@ namespace UnityEngine
 			foreach (Action m in messages) m();
 		}
 
-		/// <summary>Moves the dynamic side out along the axis of least overlap and takes its speed
-		/// into the other off; answers the normal pointing from b toward a.</summary>
+		/// <summary>Moves the dynamic side out through the face of b it touched and takes its speed
+		/// into the other off; answers that face's normal, pointing from b toward a. The face is on
+		/// an axis the boxes were apart on before this step's motion, the one of least overlap.</summary>
 		static Vector3 PushOut(Collider a, Rigidbody ra, Collider b, Rigidbody rb, Bounds ba, Bounds bb)
 		{
-			Vector3 delta = ba.c - bb.c;
-			float ox = ba.e.x + bb.e.x - Mathf.Abs(delta.x), oy = ba.e.y + bb.e.y - Mathf.Abs(delta.y), oz = ba.e.z + bb.e.z - Mathf.Abs(delta.z);
+			Vector3 delta = ba.c - bb.c, sum = ba.e + bb.e;
+			Vector3 before = delta - Moved(ra) + Moved(rb), apart = sum - new Vector3(0.001f, 0.001f, 0.001f);
+			bool ax = Mathf.Abs(before.x) >= apart.x, ay = Mathf.Abs(before.y) >= apart.y, az = Mathf.Abs(before.z) >= apart.z;
+			bool any = ax || ay || az;
+			float ox = sum.x - Mathf.Abs(delta.x), oy = sum.y - Mathf.Abs(delta.y), oz = sum.z - Mathf.Abs(delta.z);
+			if (any && !ax) ox = float.MaxValue;
+			if (any && !ay) oy = float.MaxValue;
+			if (any && !az) oz = float.MaxValue;
 			Vector3 n;
 			float depth;
 			if (oy <= ox && oy <= oz) { n = new Vector3(0, delta.y >= 0 ? 1 : -1, 0); depth = oy; }
@@ -249,6 +259,11 @@ namespace UnityEngine
 			if (moveA) Settle(ra, n, depth * share);
 			if (moveB) Settle(rb, -n, depth * share);
 			return n;
+		}
+		static Vector3 Moved(Rigidbody r)
+		{
+			Vector3 m;
+			return r != null && stepMove.TryGetValue(r, out m) ? m : Vector3.zero;
 		}
 		static void Settle(Rigidbody r, Vector3 n, float depth)
 		{

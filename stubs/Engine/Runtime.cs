@@ -1,7 +1,8 @@
 // Stand-in for the game engine's runtime (namespace UnityEngine): the scene and its frame loop,
 // Time, Screen, Application, Input, PlayerPrefs, Resources and Debug. The engine can't run here;
 // this is the plain host that lets the game's scripts run as the engine would run them. Engine is
-// the host's side: scene builders by name, a fixed 60 frames a second, input set from outside.
+// the host's side: scene builders by name, frames at a fixed rate (60 a second unless the host sets
+// FrameTime), input set from outside.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -107,7 +108,8 @@ namespace UnityEngine
 		public static string loadedScene = string.Empty;
 		public static string pendingScene;
 		public static RuntimePlatform platform = RuntimePlatform.WindowsPlayer;
-		public const float FrameTime = 1f / 60f;
+		/// <summary>The length of a frame: the device's frame rate, kept across runs.</summary>
+		public static float FrameTime = 1f / 60f;
 		public static Action<string> OnLog, OnLoaded, OnUrl;
 		public static readonly List<string> Logs = new List<string>();
 		public static readonly List<string> OpenedUrls = new List<string>();
@@ -256,7 +258,7 @@ namespace UnityEngine
 			r.waitUntil = w != null ? Time.time + w.seconds : Time.time;
 		}
 
-		/// <summary>Runs one frame of 1/60 s: Start, fixed steps with physics, Update, coroutines,
+		/// <summary>Runs one frame of FrameTime: Start, fixed steps with physics, Update, coroutines,
 		/// LateUpdate, OnGUI, image effects, then destroys and a pending scene load.</summary>
 		public static void Frame()
 		{
@@ -282,7 +284,7 @@ namespace UnityEngine
 			SendAll("LateUpdate");
 			GUI.BeginFrame();
 			foreach (MonoBehaviour b in Running())
-				if (b.started && Find(b.GetType(), "OnGUI", 0) != null) { GUI.BeginScript(b.GetType().Name); Send(b, "OnGUI"); }
+				if (b.started && Find(b.GetType(), "OnGUI", 0) != null) { GUI.BeginScript(b); Send(b, "OnGUI"); }
 			Camera main = Camera.main;
 			if (main != null)
 				foreach (Component c in main.gameObject.components.ToArray())
