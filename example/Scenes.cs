@@ -10,9 +10,15 @@ public static class Scenes
 {
 	public static readonly Vector3 PadPosition = new Vector3(0, 0.05f, 20);
 
-	/// <summary>Registers "menu" and every Scene name of InitMissions, in that order.</summary>
+	/// <summary>The layer of the rockets the copter fires.</summary>
+	public const int OwnRocketLayer = 9;
+
+	/// <summary>Registers "menu" and every Scene name of InitMissions, in that order, and sets the
+	/// project's layer collision matrix: the copter's own rockets touch neither it nor each other.</summary>
 	public static void RegisterAll()
 	{
+		Physics.IgnoreLayerCollision(OwnRocketLayer, 8);
+		Physics.IgnoreLayerCollision(OwnRocketLayer, OwnRocketLayer);
 		Engine.Register("menu", Menu);
 		InitMissions.setAllMissions();
 		foreach (OneMission m in new List<OneMission>(Config.AllMissions)) {
@@ -131,6 +137,7 @@ public static class Scenes
 		heli.paleFond = Clip("paleFond");
 		PlayerMove move = Add<PlayerMove>(apache);
 		move.Rocket = RocketPrefab();
+		move.Rocket.gameObject.layer = OwnRocketLayer;
 		Add<CopterPhysique>(apache);
 		Add<InputClavier>(apache);
 		Add<InputTactil>(apache);

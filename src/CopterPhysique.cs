@@ -25,7 +25,8 @@ public class CopterPhysique : MonoBehaviour {
 	private float MAX_STRAFE = 6f;
 	private float DEMITOUR_SPEED = 180f;
 	/// <summary>
-	/// Relative speed over which a hit explodes the copter; a landing at full descent stays under it.
+	/// Speed into the surface over which a hit explodes the copter; a landing at full descent stays
+	/// under it.
 	/// </summary>
 	private float HARD_HIT = 8f;
 	private float demiTourDone;
@@ -107,8 +108,12 @@ public class CopterPhysique : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// A rocket's hit is no crash: the rocket makes its own explosion and crack.
+	/// </summary>
 	void OnCollisionEnter (Collision check) {
-		if (Config.Step == 1 && check.relativeVelocity.magnitude > HARD_HIT) {
+		if (Config.Step == 1 && check.gameObject.GetComponent(typeof(Rocket)) == null
+			&& Mathf.Abs(Vector3.Dot(check.relativeVelocity, check.contacts[0].normal)) > HARD_HIT) {
 			myHeliFailed.failedFin(0);
 		}
 	}

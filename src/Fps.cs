@@ -15,7 +15,7 @@ public class Fps : MonoBehaviour {
 	void Start () {
         guiskin = (GUISkin)Resources.Load("MainGui");
         countLowFps = 0;
-        lastTime = 0;
+        lastTime = Time.time;
         nbFPS = 0;
 	}
 	

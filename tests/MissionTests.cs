@@ -30,12 +30,14 @@ public class MissionTests
 		Assert.Equal(0f, fires[1].Life);
 		Assert.Contains("Fire is extinguished !", Labels());
 		Assert.True(Host.Find<Clignote>("PadFin").isWarning);
-		Host.Do("button Mitraillette");
+		// Water still dropped once the fires are out counts: over 15, two stars.
+		Host.Do("run 1\nbutton Mitraillette");
 		Assert.False(bucket.vidanging);
 		float used = float.Parse(Config.winScore);
 		Host.Land();
 		Assert.Equal(2, Config.Step);
-		Assert.Equal(used <= 15 ? 3 : 2, Config.winNbStar);
+		Assert.InRange(used, 15.1f, 30f);
+		Assert.Equal(2, Config.winNbStar);
 		Assert.Contains("your Water Use : " + used.ToString("F1"), Labels());
 	}
 
@@ -131,6 +133,8 @@ public class CandleAndDockerTests
 		Host.FlyTo(new Vector3(-10, 1, 12));
 		Assert.Equal(3f, Config.currentScore);
 		Assert.False(Host.Find<Clignote>("PadFin").isWarning);
+		// A wait before the last three: over 21 seconds, two stars.
+		Host.Do("run 8");
 		Host.FlyTo(new Vector3(12, 1, 12));
 		Assert.Equal(6f, Config.currentScore);
 		Assert.Contains("The Candles are extinguished !", Labels());
@@ -138,7 +142,8 @@ public class CandleAndDockerTests
 		float time = float.Parse(Config.winScore);
 		Host.Land();
 		Assert.Equal(2, Config.Step);
-		Assert.Equal(time <= 21 ? 3 : (time <= 30 ? 2 : 1), Config.winNbStar);
+		Assert.InRange(time, 21.1f, 30f);
+		Assert.Equal(2, Config.winNbStar);
 		Assert.Contains("your Time : " + time.ToString("F1") + " sec", Labels());
 	}
 

@@ -94,11 +94,13 @@ public class BehaviourTests
 	[Fact]
 	public void LowFrameRateSwitchesAfterFourSlowSecondsAndIsSavedWithTheResult()
 	{
+		// A slow device: three slow seconds in a scene loaded later are not enough, four are.
 		Host.Start();
+		Host.Do("fps 12\nrun 1");
 		Host.Fly("FreeFlight");
-		Host.Do("fps 12\nrun 3");
+		Host.Do("run 1");
 		Assert.False(Config.LOW_FPS);
-		Host.Do("run 2");
+		Host.Do("run 1.5");
 		Assert.True(Config.LOW_FPS);
 		Config.forceLOWFPS = true;
 		Host.Do("fps 60\nrun 6");

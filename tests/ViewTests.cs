@@ -111,7 +111,10 @@ public class ViewTests
 	{
 		Host.Start();
 		Host.Fly("FreeFlight");
-		Host.Do("axis Vertical2 1\nrun 6");
+		// Touching the ground slowly in full flight is no crash; full speed into the crane is.
+		Host.Do("axis Vertical2 -1\naxis Vertical -0.1\nrun 3\naxis Vertical 1\nrun 0.3\naxis Vertical 0\nrun 0.5");
+		Assert.Equal(1, Config.Step);
+		Host.Do("axis Vertical2 1\nrun 11");
 		Assert.Equal(2, Config.Step);
 		Assert.False(GameObject.Find("ApacheModele").renderer.enabled);
 		Assert.NotNull(GameObject.Find("HeliExplosion(Clone)"));

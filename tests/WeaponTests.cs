@@ -55,8 +55,13 @@ public class WeaponTests
 		Host.Do("run 1");
 		Assert.True(rocket.position.z > 15);
 		Assert.Equal(3, Count("Rocket(Clone)"));
+		// Flying after them at full speed, the copter catches none of its own rockets.
+		Host.Do("axis Vertical2 1\nrun 3\naxis Vertical2 0");
+		Assert.Equal(1, Config.Step);
+		Assert.Equal(0, Count("ImpactRocket(Clone)"));
+		int fired = Count("Rocket(Clone)");
 		Host.Do("button Rocket\nrun 1");
-		Assert.Equal(3, Count("Rocket(Clone)"));
+		Assert.Equal(fired, Count("Rocket(Clone)"));
 	}
 
 	[Fact]
@@ -65,6 +70,7 @@ public class WeaponTests
 		Host.Start();
 		Host.OpenAll();
 		Host.Fly("Escort Train");
+		Host.Do("axis Vertical 0.5\nrun 0.2\naxis Vertical 0");
 		// Machine gun on the action button.
 		Host.Do("button Mitraillette\nrun 0.1\nbutton Mitraillette");
 		Assert.True(Count("Bullet(Clone)") >= 1);
@@ -75,6 +81,8 @@ public class WeaponTests
 		for (int i = 0; i < 360 && Count("ImpactRocket(Clone)") == 0; i++) Engine.Frame();
 		Assert.Equal(1, Count("ImpactRocket(Clone)"));
 		Assert.Equal(1, Count("RocketExplosion(Clone)"));
+		// A rocket's hit is no crash: the flight goes on.
+		Assert.Equal(1, Config.Step);
 		Engine.Frame();
 		Drawn crack = GUI.LastFrame.First(d => d.text == "crack");
 		Assert.NotEqual(0f, crack.angle);

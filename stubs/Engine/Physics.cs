@@ -109,6 +109,7 @@ namespace UnityEngine
 		static readonly Dictionary<long, KeyValuePair<Collider, Collider>> pairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
 		static readonly Dictionary<Collider, long> ids = new Dictionary<Collider, long>();
 		static readonly Dictionary<Rigidbody, Vector3> stepMove = new Dictionary<Rigidbody, Vector3>();
+		static readonly HashSet<int> ignoredLayers = new HashSet<int>();
 		static long nextId;
 
 		static List<Collider> All()
@@ -119,6 +120,13 @@ namespace UnityEngine
 					foreach (Component c in go.components)
 						if (c is Collider && ((Collider)c).enabled) list.Add((Collider)c);
 			return list;
+		}
+
+		/// <summary>The layer collision matrix: colliders on the two layers neither touch nor trigger.</summary>
+		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore = true)
+		{
+			int key = Math.Min(layer1, layer2) * 32 + Math.Max(layer1, layer2);
+			if (ignore) ignoredLayers.Add(key); else ignoredLayers.Remove(key);
 		}
 
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) { return Cast(origin, direction, 0, out hit, maxDistance, layerMask); }
@@ -199,6 +207,8 @@ namespace UnityEngine
 					Rigidbody ra = a.attachedRigidbody, rbb = b.attachedRigidbody;
 					if (ra == null && rbb == null) continue;
 					if (ra == rbb || a.transform.root == b.transform.root) continue;
+					int la = a.gameObject.layer, lb = b.gameObject.layer;
+					if (ignoredLayers.Contains(Math.Min(la, lb) * 32 + Math.Max(la, lb))) continue;
 					bool trigger = a.isTrigger || b.isTrigger;
 					Bounds ba = a.WorldBounds(), bb = b.WorldBounds();
 					if (!ba.Overlaps(bb, trigger ? 0 : 0.01f)) continue;
