@@ -27,8 +27,7 @@ public static class Program
 		Engine.OnLoaded = delegate (string scene) { Console.WriteLine("loaded: " + scene); };
 		Engine.OnUrl = delegate (string url) { Console.WriteLine("url: " + url); };
 		Scenes.RegisterAll();
-		Engine.Load("menu");
-		Engine.Frame();
+		Restart();
 		string line;
 		while ((line = input.ReadLine()) != null) {
 			int hash = line.IndexOf('#');

@@ -102,8 +102,9 @@ namespace UnityEngine
 		internal static float angle;
 		internal static string script = string.Empty;
 		internal static readonly List<Drawn> drawn = new List<Drawn>();
-		static object owner, hotOwner;
-		static int control, hotControl;
+		static object owner;
+		static int control;
+		static KeyValuePair<object, int> hot;
 		static bool pressed, released;
 		static HashSet<KeyValuePair<object, int>> shown = new HashSet<KeyValuePair<object, int>>(), showing = new HashSet<KeyValuePair<object, int>>();
 		static Vector2 pointer;
@@ -119,7 +120,7 @@ namespace UnityEngine
 			shown = showing;
 			showing = last;
 			showing.Clear();
-			if (released) hotOwner = null; // the last frame's release ended any press
+			if (released) hot = default(KeyValuePair<object, int>); // the last frame's release ended any press
 			pressed = Input.mouseDown; released = Input.mouseUp;
 			Vector2 p = Input.mousePosition;
 			if (Application.platform == RuntimePlatform.Android && Input.touchCount > 0) {
@@ -144,9 +145,9 @@ namespace UnityEngine
 			KeyValuePair<object, int> key = new KeyValuePair<object, int>(owner, id);
 			showing.Add(key);
 			if (!enabled || Event.current.used) return false;
-			if (pressed && shown.Contains(key) && r.Contains(pointer)) { hotOwner = owner; hotControl = id; Event.current.Use(); }
-			if (!released || hotOwner != owner || hotControl != id) return false;
-			hotOwner = null;
+			if (pressed && shown.Contains(key) && r.Contains(pointer)) { hot = key; Event.current.Use(); }
+			if (!released || !hot.Equals(key)) return false;
+			hot = default(KeyValuePair<object, int>);
 			if (!r.Contains(pointer)) return false;
 			Event.current.Use();
 			return true;
