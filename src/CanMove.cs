@@ -27,12 +27,13 @@ public class CanMove : MonoBehaviour
 			this.lastRotate = this.currentRotate;
 			this.currentRotate = transform.localEulerAngles.x;	
 			// delta is the per-step change in x angle scaled to a 60 Hz rate. Jumps over 180 are
-			// folded back, so a wrap from 359 to 1 counts as 2, not 358.
-			this.delta = (float)(Mathf.Abs(Mathf.Abs(this.currentRotate) - Mathf.Abs(this.lastRotate)) * Time.fixedDeltaTime*60);
+			// folded back before scaling, so a wrap from 359 to 1 counts as 2, not 358.
+			this.delta = Mathf.Abs(Mathf.Abs(this.currentRotate) - Mathf.Abs(this.lastRotate));
 			if (this.delta > 180f)
 			{
 				this.delta = 360f - this.delta;
 			}
+			this.delta *= Time.fixedDeltaTime*60;
 		}
 	}
 	

@@ -458,7 +458,7 @@ public class CreditText : MonoBehaviour
 					takeScroll = true;
 				} else if (lastFingerId == touch.fingerId) { // move the current one
 					if (touch.phase == TouchPhase.Moved || touch.phase == TouchPhase.Stationary) {
-						off += (touch.position.y - lastInputY) * Time.deltaTime * 60f;
+						off += touch.position.y - lastInputY;
 						lastInputY = touch.position.y;
 					} else {
 						lastFingerId = -1;
@@ -477,7 +477,7 @@ public class CreditText : MonoBehaviour
 			}
 		
 			if (takeScroll) {
-				off += (Input.mousePosition.y - lastInputY) * Time.deltaTime * 60f;
+				off += Input.mousePosition.y - lastInputY;
 				lastInputY = Input.mousePosition.y;
 			}
 		}

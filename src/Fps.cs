@@ -25,8 +25,6 @@ public class Fps : MonoBehaviour {
         if (Time.time - lastTime >= 1) {
             // forceLOWFPS keeps low quality on by blocking the switch back.
             if(Config.LOW_FPS && currentFPS >= Config.constLowFps && !Config.forceLOWFPS) {
-                // countLowFps is not reset when a window goes the other way, so the hits need not
-                // be in a row.
                 countLowFps++;
                 if(countLowFps > 3) {
                     countLowFps = 0;
@@ -39,6 +37,9 @@ public class Fps : MonoBehaviour {
                     countLowFps = 0;
                     Config.LOW_FPS = true;
                 }
+            }
+            else {
+                countLowFps = 0;
             }
 
             lastTime = Time.time;

@@ -42,7 +42,9 @@ public class ImpactBullet : MonoBehaviour {
 	}
 	void OnGUI() {
 		if (lifeBullet > 0) {
-			lifeBullet -= Time.deltaTime;
+			// OnGUI runs for several events a frame; the life runs down once, on the repaint.
+			if (Event.current.type == EventType.Repaint)
+				lifeBullet -= Time.deltaTime;
 			// Alpha stays 1 for the first second of the two-second life, then drops linearly to 0.
 			GUI.color = new Vector4(1,1,1,(lifeBullet > 1)?1:lifeBullet);
 			GUI.DrawTexture(bulletRect,bulletTexture);

@@ -42,7 +42,9 @@ public class ImpactRocket : MonoBehaviour {
 	}
 	void OnGUI() {
 		if (lifeRocket > 0) {
-			lifeRocket -= Time.deltaTime;
+			// OnGUI runs for several events a frame; the life runs down once, on the repaint.
+			if (Event.current.type == EventType.Repaint)
+				lifeRocket -= Time.deltaTime;
 			// Fully opaque until one second of the 2.5 remains, then fades to 0.
 			GUI.color = new Vector4(1,1,1,(lifeRocket > 1)?1:lifeRocket);
 			// Rotation is set again each OnGUI pass, before drawing, so it applies to this

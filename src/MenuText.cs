@@ -49,7 +49,9 @@ public class MenuText : MonoBehaviour {
 
 					}else {
 						lastFingerId=-1;
-						return 3;
+						if(t.phase == TouchPhase.Ended && myGui.HitTest(t.position))
+							return 3;
+						return 4;
 					}
 				}
 			}

@@ -102,8 +102,8 @@ public class MonHeli : MonoBehaviour {
 	void Update () {
 		
 
-		// Runs from the first frame Step leaves 4 until the 2 s wait is over.
-		if(mustWait && Config.Step!=4)
+		// Runs from the first frame Step leaves 4, unless paused (3), until the 2 s wait is over.
+		if(mustWait && Config.Step!=4 && Config.Step!=3)
 		{
 			if(!once)
 			{

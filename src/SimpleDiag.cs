@@ -368,8 +368,9 @@ public class SimpleDiag : MonoBehaviour {
 					};
 				break;
 			}
-			// The event is consumed on every pass while a dialog is open, so the dialog blocks
+			// The event is consumed on every input pass while a dialog is open, so the dialog blocks
 			// input to any GUI drawn after it.
-			Event.current.Use ();
+			if (Event.current.type != EventType.Layout && Event.current.type != EventType.Repaint)
+				Event.current.Use ();
 		}
 }

@@ -65,12 +65,15 @@ public class Turret2 : MonoBehaviour {
 			if(countHz == 0) {
 				RaycastHit hit;
 				
-				// The ray reaches 60 units. On a miss, the last distance and impact layer are
-				// reused.
+				// The ray reaches 60 units.
 				if (Physics.Raycast(thisTransform.position, thisTransform.forward, out hit, 60, layerMaskGun)) {
 					
 					distanceRayGun = hit.distance;
 					typeImpact = hit.transform.gameObject.layer;
+				} else {
+					// On a miss the bullet travels the full 60 units.
+					distanceRayGun = 60;
+					typeImpact = 0;
 				}
 
 				

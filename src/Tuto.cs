@@ -529,6 +529,7 @@ public class Tuto : MonoBehaviour
 		this.enabled = false;
 		Step = -1;
 		once = false;
+		showMain = false;
 		wait2sec = 0f;
 	}
 

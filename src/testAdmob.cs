@@ -7,8 +7,8 @@ public class testAdmob : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Three stacked buttons in the bottom-right corner, sized at 10% of screen height and 60px
-	/// apart. Their click handlers are empty.
+	/// Three stacked buttons in the bottom-right corner, sized at 10% of screen height and their
+	/// height plus 12px apart (60px on a 480px screen). Their click handlers are empty.
 	/// </summary>
 	void OnGUI () {
 		float buttonWidth = Screen.height*0.1f;
@@ -18,11 +18,11 @@ public class testAdmob : MonoBehaviour {
 			
 		}
 		
-		if(GUI.Button(new Rect(Screen.width-buttonWidth-10,Screen.height-buttonHeight-100,buttonWidth,buttonHeight), "reload")){
+		if(GUI.Button(new Rect(Screen.width-buttonWidth-10,Screen.height-buttonHeight-40-(buttonHeight+12),buttonWidth,buttonHeight), "reload")){
 			
 		}
 		
-		if(GUI.Button(new Rect(Screen.width-buttonWidth-10,Screen.height-buttonHeight-160,buttonWidth,buttonHeight), "hide")){
+		if(GUI.Button(new Rect(Screen.width-buttonWidth-10,Screen.height-buttonHeight-40-2*(buttonHeight+12),buttonWidth,buttonHeight), "hide")){
 			
 		}
 	}

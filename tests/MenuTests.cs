@@ -177,6 +177,9 @@ public class MenuDialogTests
 		Assert.Equal(4, controls.Status);
 		Host.Do("touch 2 Ended 160 48\nrun 0.017");
 		Assert.Equal(0, controls.Status);
+		Host.Do("touch 4 Began 160 48\nrun 0.017\ntouch 4 Ended 160 300\nrun 0.017");
+		Assert.Equal(4, controls.Status);
+		Assert.Equal(0, Host.Find<SimpleDiag>("Camera").getShowDialog());
 		Host.Do("touch 3 Began 160 48\nrun 0.017\ntouch 3 Ended 160 48\nrun 0.017");
 		Assert.Equal(3, Host.Find<SimpleDiag>("Camera").getShowDialog());
 	}

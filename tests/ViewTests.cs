@@ -104,6 +104,16 @@ public class ViewTests
 		Assert.True(AudioListener.pause);
 		Host.Do("tap MenuBT\nrun 0.1");
 		Assert.Equal("menu", Application.loadedLevelName);
+
+		// Paused with the pause button's place during Demolition's intro: it stays paused, controls
+		// hidden, until the panel is closed.
+		Host.OpenAll();
+		Host.Do("tap Demolition\ntap Go !\nrun 0.5\nclick 50 434\nrun 0.5");
+		Assert.Equal(3, Config.Step);
+		Assert.Null(GameObject.Find("CenterPad"));
+		Host.Do("key Escape\nrun 0.5");
+		Assert.Equal(5, Config.Step);
+		Assert.NotNull(GameObject.Find("CenterPad"));
 	}
 
 	[Fact]

@@ -65,9 +65,14 @@ namespace UnityEngine
 		}
 	}
 
+	public enum EventType { MouseDown, MouseUp, Repaint, Layout }
+
 	public class Event
 	{
 		internal bool used;
+		/// <summary>The stand-in runs one GUI pass a frame: MouseDown or MouseUp on a frame the GUI's
+		/// mouse was pressed or released, Repaint on any other.</summary>
+		public EventType type = EventType.Repaint;
 		public static Event current = new Event();
 		public void Use() { used = true; }
 	}
@@ -128,6 +133,7 @@ namespace UnityEngine
 				pressed = t.phase == TouchPhase.Began; released = t.phase == TouchPhase.Ended; p = t.position;
 			}
 			pointer = new Vector2(p.x, Screen.height - p.y);
+			Event.current.type = pressed ? EventType.MouseDown : released ? EventType.MouseUp : EventType.Repaint;
 		}
 		internal static void BeginScript(MonoBehaviour b)
 		{
