@@ -213,18 +213,15 @@ public class CameraMove : MonoBehaviour
         float dist = Vector3.Distance(target.position, allChildren[selectCamIndex].position);
         if (dist <= 15)
         {
-            float FOV = 60.0f;
-            Camera.main.fieldOfView = FOV;
+            Camera.main.fieldOfView = 60.0f;
         }
         else if (dist > 50)
         {
-            float FOV = 13f;
-            Camera.main.fieldOfView = FOV;
+            Camera.main.fieldOfView = 13f;
         }
         else
         {
-            float FOV = dist * a + b;
-            Camera.main.fieldOfView = FOV;
+            Camera.main.fieldOfView = dist * a + b;
         }
         // deltaFreeCam equals 3 only in the frame in which a selection has just been made, so the
         // zoom sounds are re-armed only on a real camera change.

@@ -24,14 +24,14 @@ public class Clignote : MonoBehaviour
 		// so a long frame just ends the phase late.
 		if (this.trigger)
 		{
-			if ((double)this.time >= 0.4)
+			if (this.time >= 0.4)
 			{
 				this.thisRenderer.material.color=Color.red;
 				this.trigger = false;
 				this.time = 0f;
 			}
 		}
-		else if ((double)this.time >= 1.1)
+		else if (this.time >= 1.1)
 		{
 			this.thisRenderer.material.color=Color.white;			
 			this.trigger = true;

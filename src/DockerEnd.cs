@@ -63,11 +63,10 @@ public class DockerEnd : MonoBehaviour {
 
                         // Stars compare the best load against star3 and star2; with 3 and 2, a
                         // best load of 2 gives 2 stars.
-                        float valeurUtilisateur = (float)maxSimulatanous;
-                        if (valeurUtilisateur >= Config.currentMISSION.star3) {
+                        if (maxSimulatanous >= Config.currentMISSION.star3) {
                             Config.winNbStar = 3;
                         }
-                        else if (valeurUtilisateur >= Config.currentMISSION.star2) {
+                        else if (maxSimulatanous >= Config.currentMISSION.star2) {
                             Config.winNbStar = 2;
                         }
                         else {

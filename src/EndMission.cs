@@ -64,8 +64,7 @@ public class EndMission : MonoBehaviour {
     /// sign of y.
     /// </summary>
     private bool isHorizontale(Vector3 normal) {
-        float devine = 0.95f;
-        if(Mathf.Abs(normal.y) > devine) {
+        if(Mathf.Abs(normal.y) > 0.95f) {
             if (Mathf.Abs(normal.x) < 0.05f && Mathf.Abs(normal.z) < 0.05f) {
                 return true;
             }

@@ -84,7 +84,7 @@ public class InputClavier : MonoBehaviour {
 			// previousY of zero means there is no earlier sample, so the first frame does not jump
 			// the view.
 			if(previousY!=0){
-				playerMove.RotateView(-y*TOUCH_SCALE_FACTOR*1, x*TOUCH_SCALE_FACTOR*1);
+				playerMove.RotateView(-y*TOUCH_SCALE_FACTOR, x*TOUCH_SCALE_FACTOR);
 			}
 			previousX=Input.mousePosition.x;
 			previousY=Input.mousePosition.y;

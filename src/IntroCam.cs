@@ -70,8 +70,7 @@ public class IntroCam : MonoBehaviour
 			Vector3 tmp2 = Config.currentMISSION.initCam;
 			// Offsets from initCam are added to the aircraft's yaw, so the final shot keeps the
 			// same bearing relative to the aircraft.
-			Quaternion tmp3 = Quaternion.Euler(0.0f + tmp2.x,target.eulerAngles.y + tmp2.y,0.0f + tmp2.z);
-			direction =(Vector3)((Quaternion)tmp3*localDir);
+			direction =Quaternion.Euler(0.0f + tmp2.x,target.eulerAngles.y + tmp2.y,0.0f + tmp2.z)*localDir;
 			
 			if(allPos.Length>1)
 			{				

@@ -63,7 +63,7 @@ public class Ombre : MonoBehaviour {
 		
 		// renderer.material gives this object its own material, so alpha changes touch only this
 		// shadow.
-		material = (ombrePlane).renderer.material;
+		material = ombrePlane.renderer.material;
 	}
 	
 	
@@ -83,7 +83,7 @@ public class Ombre : MonoBehaviour {
 	//ne calcul pas l'ombre au pause menu
 		if(Config.Step==2)
 		{
-			((ParticleEmitter)watterEffect.particleEmitter).emit=false;
+			watterEffect.particleEmitter.emit=false;
 			return;
 		}
 		
@@ -116,26 +116,26 @@ public class Ombre : MonoBehaviour {
 				
 						if(!Config.LOW_FPS)
 						{
-							((ParticleEmitter)watterEffect.particleEmitter).emit=true;
+							watterEffect.particleEmitter.emit=true;
 						}else{
-							((ParticleEmitter)watterEffect.particleEmitter).emit=false;
+							watterEffect.particleEmitter.emit=false;
 						}
 						
 					}else{
 						isWatter=false;
 						ombrePlane.renderer.enabled=true;
-						((ParticleEmitter)watterEffect.particleEmitter).emit=false;
+						watterEffect.particleEmitter.emit=false;
 					}
 				}else{
 					distance = 10;
 					ombrePlane.renderer.enabled=false;
-					((ParticleEmitter)watterEffect.particleEmitter).emit=false;
+					watterEffect.particleEmitter.emit=false;
 				}
 			}else{
 				// Nothing below within 10 units: the shadow and spray are hidden.
 				distance = 10;
 				ombrePlane.renderer.enabled=false;
-				((ParticleEmitter)watterEffect.particleEmitter).emit=false;
+				watterEffect.particleEmitter.emit=false;
 			}
 		}				
 		

@@ -58,8 +58,7 @@ public class PauseGui : MonoBehaviour {
 			Application.LoadLevel("menu");
 		}	
 		if (Config.Pad == 0) {
-			int nouvelleTaille = Mathf.RoundToInt(12 * Config.WidthRatio);
-			GUI.skin.GetStyle("LongBT").fontSize = nouvelleTaille;
+			GUI.skin.GetStyle("LongBT").fontSize = Mathf.RoundToInt(12 * Config.WidthRatio);
 			float sizeWidth = 85 / 0.80f * Config.WidthRatio;
 			float sizeHeight = 40 / 0.80f * Config.HeightRatio;
 			if (GUI.Button(new Rect(maxRight + 5 * Config.WidthRatio, Screen.height - sizeHeight - 10 * Config.HeightRatio , sizeWidth, sizeHeight),"Reset Gyro" ,"LongBT")) {

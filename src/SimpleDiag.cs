@@ -34,7 +34,7 @@ public class SimpleDiag : MonoBehaviour {
 			
 			starOn=(Texture2D)Resources.Load("img/staron");
 			starOff=(Texture2D)Resources.Load("img/staroff");
-			audioClic=(AudioSource)GameObject.Find("ClicButton").audio;
+			audioClic=GameObject.Find("ClicButton").audio;
 			
 		}
 	

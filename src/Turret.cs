@@ -23,7 +23,7 @@ public class Turret : MonoBehaviour {
 		isFirstRocket = true;
 		countTime = 0;
 
-		myRocketDepart = transform.Find("departRocket").transform;
+		myRocketDepart = transform.Find("departRocket");
 		Debug.Log(myRocketDepart);
 	}
 

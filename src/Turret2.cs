@@ -29,7 +29,7 @@ public class Turret2 : MonoBehaviour {
 	void Start () {
 		thisTransform = transform;
 
-		myBulletDepart = transform.Find("departBullet").transform;
+		myBulletDepart = transform.Find("departBullet");
 
 		countTime = 0;
 		countHz = 0;
