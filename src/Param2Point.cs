@@ -41,7 +41,7 @@ public class Param2Point {
 					angleXZ = 0;
 			}
 			else 
-				angleXZ = Mathf.Acos((vDiff.z)/distanceXZ)*57.29578f;
+				angleXZ = Mathf.Acos((vDiff.z)/distanceXZ)*Mathf.Rad2Deg;
 			
 
 
@@ -59,7 +59,7 @@ public class Param2Point {
 
 
 			// Positive when p2 is below p1: 10 lower over 10 horizontal gives 45.
-			angleXY = -Mathf.Atan(distanceY / distanceXZ)*57.29578f;
+			angleXY = -Mathf.Atan(distanceY / distanceXZ)*Mathf.Rad2Deg;
 		}
 
 	}

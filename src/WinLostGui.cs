@@ -110,7 +110,7 @@ public class WinLostGui : MonoBehaviour {
 		// Resting tops of the box: a fail box sits near the bottom, a win box is winSize taller.
 		// On a 480-high reference screen with ratio 1, fail stops at 380 and win at 200.
 		minYFail=380*Config.HeightRealRatio;
-		minYWin=(480-winSize)*Config.HeightRealRatio;
+		minYWin=(Config.FictifHeight-winSize)*Config.HeightRealRatio;
 		
 		currentShowStar=0;
 		
