@@ -50,8 +50,8 @@ public class Bullet : MonoBehaviour
 		// Once finished, the bullet stays still until the 0.3 s Destroy removes it.
 		if (this.isFinnish)	return;
 		
-		float num = this.Speed * Time.deltaTime;
-		this.distance += num;
+		float step = this.Speed * Time.deltaTime;
+		this.distance += step;
 		if (this.distance > this.distanceFinal)
 		{
 			// Only short shots (distanceFinal under 40) spawn an impact effect. Longer ones simply
@@ -74,7 +74,7 @@ public class Bullet : MonoBehaviour
 		{
 			// The bullet moves Speed units per second along its facing. At the default 80 it
 			// reaches a range of 60 in about 0.75 s.
-			this.thisTransform.position += this.thisTransform.forward * num;
+			this.thisTransform.position += this.thisTransform.forward * step;
 		}
 	}
 }

@@ -55,8 +55,8 @@ public class CameraMove : MonoBehaviour
 
     private float deltaFreeCam;
 
-    private float a;
-    private float b;
+    private float fovSlope;
+    private float fovOffset;
 
     private bool isRetourAngleNormal = true;
     private float lastCameraView = 60.0f;
@@ -96,9 +96,9 @@ public class CameraMove : MonoBehaviour
         myZoomAudio.volume = 0.5f;
 
         // Linear field of view between 15 and 50 units of distance: 15 gives 60 and 50 gives about
-        // 13, since b is 60 + 20.14.
-        a = -1.3428571f;
-        b = 60.0f - (15 * a);
+        // 13, since fovOffset is 60 + 20.14.
+        fovSlope = -1.3428571f;
+        fovOffset = 60.0f - (15 * fovSlope);
         switchMode(true);
 
     }
@@ -156,25 +156,25 @@ public class CameraMove : MonoBehaviour
             // 1000 serves as "none yet".
             for (int i = 1; i < allChildren.Length; i++)
             {
-                float tmp = Vector3.Distance(target.position, allChildren[i].position);
-                if (tmp < min1)
+                float camDistance = Vector3.Distance(target.position, allChildren[i].position);
+                if (camDistance < min1)
                 {
                     min3 = min2;
                     index3 = index2;
                     min2 = min1;
                     index2 = index1;
-                    min1 = tmp;
+                    min1 = camDistance;
                     index1 = i;
 
-                } else if (tmp < min2)
+                } else if (camDistance < min2)
                 {
                     min3 = min2;
                     index3 = index2;
-                    min2 = tmp;
+                    min2 = camDistance;
                     index2 = i;
-                } else if (tmp < min3)
+                } else if (camDistance < min3)
                 {
-                    min3 = tmp;
+                    min3 = camDistance;
                     index3 = i;
                 }
             }
@@ -221,7 +221,7 @@ public class CameraMove : MonoBehaviour
         }
         else
         {
-            Camera.main.fieldOfView = dist * a + b;
+            Camera.main.fieldOfView = dist * fovSlope + fovOffset;
         }
         // deltaFreeCam equals 3 only in the frame in which a selection has just been made, so the
         // zoom sounds are re-armed only on a real camera change.

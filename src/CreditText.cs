@@ -14,8 +14,8 @@ public class CreditText : MonoBehaviour
 	private int sizeTitre;
 	private int sizeText;
 
-	private float pad100Y;
-	private float pa70Y;
+	private float padBottomY;
+	private float fadeHeight;
 	
 	private int lastFingerId = -1;
 	private float lastInputY;
@@ -35,8 +35,8 @@ public class CreditText : MonoBehaviour
 		takeScroll = false;
 		lastInputY = 0F;
 
-		pad100Y = 80f * Config.HeightRealRatio;
-		pa70Y = 30f * Config.HeightRealRatio;
+		padBottomY = 80f * Config.HeightRealRatio;
+		fadeHeight = 30f * Config.HeightRealRatio;
 
 		sizeTitre = Mathf.RoundToInt (27f * Config.WidthRatio);
 		sizeText = Mathf.RoundToInt (20f * Config.WidthRatio);
@@ -427,18 +427,18 @@ public class CreditText : MonoBehaviour
 			if (y < 0)
 				continue;
 			
-			if (y < pa70Y) {
-				GUI.color = new Color (1, 1, 1, y / pa70Y);
-			} else if (y > Screen.height - 2 * pad100Y) {
+			if (y < fadeHeight) {
+				GUI.color = new Color (1, 1, 1, y / fadeHeight);
+			} else if (y > Screen.height - 2 * padBottomY) {
 				continue;
-			} else if (y > Screen.height - 2 * pad100Y - pa70Y) {
-				GUI.color = new Color (1, 1, 1, (Screen.height - 2 * pad100Y - y) / pa70Y);
+			} else if (y > Screen.height - 2 * padBottomY - fadeHeight) {
+				GUI.color = new Color (1, 1, 1, (Screen.height - 2 * padBottomY - y) / fadeHeight);
 			} else {
 				GUI.color = new Color (1, 1, 1, 1);
 			}
 			
 			if (!cl.Text.Equals (string.Empty))
-				GUI.Label (new Rect (0, Screen.height - pad100Y * 1.1f - y, Screen.width, sizeTitre), cl.Text, cl.Tag);
+				GUI.Label (new Rect (0, Screen.height - padBottomY * 1.1f - y, Screen.width, sizeTitre), cl.Text, cl.Tag);
 			
 			GUI.color = new Color (1, 1, 1, 1);
 		}

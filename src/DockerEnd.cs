@@ -34,15 +34,15 @@ public class DockerEnd : MonoBehaviour {
 
     void OnTriggerEnter(Collider check) {
         if(check.gameObject.CompareTag("DockerCan")) {
-            CanMagnet myBid = (CanMagnet)check.gameObject.GetComponent(typeof(CanMagnet));
-            if(myBid != null) {
+            CanMagnet myCan = (CanMagnet)check.gameObject.GetComponent(typeof(CanMagnet));
+            if(myCan != null) {
                 // isInTrash is set first so the same can is never counted twice, even if it
                 // re-enters the trigger.
-                if(!myBid.isInTrash) {
-                    myBid.isInTrash = true;
+                if(!myCan.isInTrash) {
+                    myCan.isInTrash = true;
                     // A can still on the magnet is released here, which also resets Simulatanous
                     // before the increment below.
-                    if(myBid.isConnect) {
+                    if(myCan.isConnect) {
                         myDocker.Magnet();
                     }
                     Simulatanous++;

@@ -52,18 +52,18 @@ public class DockerMain : MonoBehaviour {
 
     void OnCollisionEnter(Collision check) {
         if (check.gameObject.CompareTag("DockerCan")) {
-            CanMagnet myBoid = (CanMagnet)check.gameObject.GetComponent(typeof(CanMagnet));
-            if (myBoid != null) {
+            CanMagnet myCan = (CanMagnet)check.gameObject.GetComponent(typeof(CanMagnet));
+            if (myCan != null) {
                 // Cans already in the trash can't be picked up again.
-                if (!myBoid.isConnect && !myBoid.isInTrash) {
+                if (!myCan.isConnect && !myCan.isInTrash) {
                     isMagnet = true;
                     myAudio.Play();
-                    myBoid.isConnect = true;
+                    myCan.isConnect = true;
                     // Gravity back on and constraints cleared so a can that was floating hangs
                     // freely from the rope.
-                    myBoid.rigidbody.useGravity = true;
-                    myBoid.rigidbody.constraints = RigidbodyConstraints.None;
-                    myBoid.AttachInWatter();
+                    myCan.rigidbody.useGravity = true;
+                    myCan.rigidbody.constraints = RigidbodyConstraints.None;
+                    myCan.AttachInWatter();
                     myGui.RefreshDockerTexture(isMagnet);
                     // Joints.Count - 1 attaches to the last rope joint, the magnet end.
                     rope.AttachObject(check.gameObject, rope.Joints.Count - 1, false);

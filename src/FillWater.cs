@@ -28,7 +28,7 @@ public class FillWater : MonoBehaviour
 	
 	private bool isItTheEnd;
 	
-	private int layerMaskGun = 1 << 18;
+	private int layerMaskFire = 1 << 18;
 	
 	private FireWater[] allChildren;
 	
@@ -110,12 +110,12 @@ public class FillWater : MonoBehaviour
 			RaycastHit hit;
 			// Looks 20 units straight down on layer 18 for a fire; the hit object must carry a
 			// FireWater component.
-			if(Physics.Raycast(thisTransform.position,-Vector3.up,out hit,20.0f,layerMaskGun))
+			if(Physics.Raycast(thisTransform.position,-Vector3.up,out hit,20.0f,layerMaskFire))
 			{
-				FireWater bib = ((FireWater)hit.transform.GetComponent(typeof(FireWater))) ;
+				FireWater fire = ((FireWater)hit.transform.GetComponent(typeof(FireWater))) ;
 				if(vidanging)
-					bib.isCollidedWater();
-				bib.setOnFloor(true);
+					fire.isCollidedWater();
+				fire.setOnFloor(true);
 			}
 		}
 		

@@ -32,21 +32,21 @@ public class FireWater : MonoBehaviour
 	{
 		// The floor marker's alpha follows Life but never goes below 0.6, so weak fires stay
 		// visible.
-		float zaz = Life;
+		float alpha = Life;
 		if(Life <0.6f)
 		{
-			zaz = 0.6f;
+			alpha = 0.6f;
 		}
 		if(onFloor)
 		{
             if (Config.currentMISSION.opt1 == 0)
 			floorRenderer.material.color = new Color(0.0f, 1.0f, 0.0f);
             else
-			floorRenderer.material.color = new Color(1.0f, 0.11764706f, 0.11764706f, zaz);
+			floorRenderer.material.color = new Color(1.0f, 0.11764706f, 0.11764706f, alpha);
 		}
 		else
 		{
-			floorRenderer.material.color = new Color(0.5f, 0.5f, 0.5f, zaz);
+			floorRenderer.material.color = new Color(0.5f, 0.5f, 0.5f, alpha);
 		}
 	}
 	public void isCollidedWater()

@@ -17,20 +17,20 @@ public class ImpactRocket : MonoBehaviour {
 	public Texture2D rocketTexture;
 	
 	void Start () {
-		int notInverted = Utils.nbRandom(2);
+		int sign = Utils.nbRandom(2);
 
 		// Maps 0 to -1 and anything else to 1, so the tilt and the offset from center flip side
 		// together.
-		if (notInverted == 0) notInverted = -1; else notInverted = 1;
+		if (sign == 0) sign = -1; else sign = 1;
 		
 		lifeRocket = 2.5f;
 		sizeRocketX *= Config.WidthRatio ;
 		sizeRocketY *= Config.HeightRatio;
 		// 70 plus the random value, over 100; a draw of 15 gives a scale of 0.85.
 		scaleRocket = (float)(Utils.nbRandom(30) + 70) /100 ;
-		angleRocket = (Utils.nbRandom(30) + 5) * notInverted ;
-		xRocket = (Config.FictifWidth / 2 + Utils.nbRandom(150) * notInverted) * Config.WidthRatio;
-		yRocket = (Config.FictifHeight / 2 + Utils.nbRandom(50) * notInverted) * Config.HeightRatio;
+		angleRocket = (Utils.nbRandom(30) + 5) * sign ;
+		xRocket = (Config.FictifWidth / 2 + Utils.nbRandom(150) * sign) * Config.WidthRatio;
+		yRocket = (Config.FictifHeight / 2 + Utils.nbRandom(50) * sign) * Config.HeightRatio;
 		
 		tailleX = sizeRocketX * scaleRocket;
 		tailleY = sizeRocketY * scaleRocket;

@@ -21,7 +21,7 @@ public class IntroCam : MonoBehaviour
 	private float waitXsec = 0.5f;
 	private Transform[] allPos;
 	private IntroCamInit tmpCamInit;
-	private float delat2;
+	private float waitTime;
 	private Transform target;
 	private Vector3 direction;
 	private Vector3 lastPos;
@@ -41,7 +41,7 @@ public class IntroCam : MonoBehaviour
 		currentStep = 1;
 		once = false;
 		once2 = false;
-		delat2 = 0;
+		waitTime = 0;
 		wait2sec = 0;
 		myAudio = audio;
 		
@@ -67,10 +67,10 @@ public class IntroCam : MonoBehaviour
 			
 			target = GameObject.Find("Apache").transform;
 			myWrite = (Write)gameObject.GetComponent(typeof(Write));
-			Vector3 tmp2 = Config.currentMISSION.initCam;
+			Vector3 initCam = Config.currentMISSION.initCam;
 			// Offsets from initCam are added to the aircraft's yaw, so the final shot keeps the
 			// same bearing relative to the aircraft.
-			direction =Quaternion.Euler(0.0f + tmp2.x,target.eulerAngles.y + tmp2.y,0.0f + tmp2.z)*localDir;
+			direction =Quaternion.Euler(0.0f + initCam.x,target.eulerAngles.y + initCam.y,0.0f + initCam.z)*localDir;
 			
 			if(allPos.Length>1)
 			{				
@@ -192,10 +192,10 @@ public class IntroCam : MonoBehaviour
 		// Pause before each leg: 0.5 s at first, then the Wait of the leg just finished.
 		if(waitXsec>0)
 		{
-			delat2 += Time.deltaTime;
-			if(delat2>= waitXsec)
+			waitTime += Time.deltaTime;
+			if(waitTime>= waitXsec)
 			{
-				delat2=0;
+				waitTime=0;
 				waitXsec = 0;
 			}else{
 				return;

@@ -12,12 +12,12 @@ public class LinkAd : MonoBehaviour {
 
 		if(check.gameObject.layer == 8) { //Helico
 			audio.Play();
-			StartCoroutine (Whatever());
+			StartCoroutine (OpenStoreLink());
 		}
 
 	}
 
-	IEnumerator Whatever() {
+	IEnumerator OpenStoreLink() {
 		// The one-second wait lets the sound play first; any HelidroidNb other than 1 or 2 opens
 		// nothing.
 		yield return new WaitForSeconds(1);

@@ -19,7 +19,7 @@ public class Ombre : MonoBehaviour {
 	private Transform watterEffect;
 	private Transform ombrePlane;
 	private bool isWatter;
-	private int layerMaskGun;
+	private int layerMaskShadow;
 	private float lastY=-100;
 	private float freqHz;
 	private bool haveToRecalcul;
@@ -30,9 +30,9 @@ public class Ombre : MonoBehaviour {
 		if(Config.currentMISSION.Type==7) //besoin des obstacles
 		{
 			// Type 7 also casts the shadow on layer 23.
-			layerMaskGun = (1<<4) | (1<<12) | (1<<23) | (1<<25);
+			layerMaskShadow = (1<<4) | (1<<12) | (1<<23) | (1<<25);
 		}else{
-			layerMaskGun = (1<<4) | (1<<12) | (1<<25);
+			layerMaskShadow = (1<<4) | (1<<12) | (1<<25);
 		}
 		
 		watterEffect = GameObject.Find("WatterPlane").transform;
@@ -101,7 +101,7 @@ public class Ombre : MonoBehaviour {
 		{
 			RaycastHit hit;
 			
-			if(Physics.Raycast(thisTransform.position,-Vector3.up, out hit,10,layerMaskGun))
+			if(Physics.Raycast(thisTransform.position,-Vector3.up, out hit,10,layerMaskShadow))
 			{		
 				// Only near-flat surfaces take the shadow.
 				if(isHorizontale(hit.normal))

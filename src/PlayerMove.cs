@@ -43,35 +43,35 @@ public class PlayerMove : MonoBehaviour {
 	/// <summary>
 	/// The first control that is not zero while the controls wait (Step 5) starts the mission.
 	/// </summary>
-	private void startMission (float one) {
-		if (one != 0 && Config.Step == 5) {
+	private void startMission (float input) {
+		if (input != 0 && Config.Step == 5) {
 			Config.Step = 1;
 		}
 	}
 
-	public void Altitude (float one) {
-		startMission(one);
-		copterPhysique.forceY = one;
+	public void Altitude (float input) {
+		startMission(input);
+		copterPhysique.forceY = input;
 		// After the end the result box spins the rotors down itself.
 		if (Config.Step != 2) {
-			rotatePale1.setSpeed(one);
-			rotatePale2.setSpeed(one);
+			rotatePale1.setSpeed(input);
+			rotatePale2.setSpeed(input);
 		}
 	}
 
-	public void Tourner (float one) {
-		startMission(one);
-		copterPhysique.forceX = one;
+	public void Tourner (float input) {
+		startMission(input);
+		copterPhysique.forceX = input;
 	}
 
-	public void Strafe (float one) {
-		startMission(one);
-		copterPhysique.forceXZ = one;
+	public void Strafe (float input) {
+		startMission(input);
+		copterPhysique.forceXZ = input;
 	}
 
-	public void Avancer (float one) {
-		startMission(one);
-		copterPhysique.forceZ = one;
+	public void Avancer (float input) {
+		startMission(input);
+		copterPhysique.forceZ = input;
 	}
 
 	/// <summary>

@@ -23,10 +23,10 @@ public class RotateY : MonoBehaviour {
 
 	}
 
-	public void setSpeed(float one) {
+	public void setSpeed(float input) {
 		
 			// With the default 400, an input of 0.5 gives 400 + 100 = 500 degrees per second.
-			rotationSpeed = rotationSpeedInit + one * 200;
+			rotationSpeed = rotationSpeedInit + input * 200;
 
 	}
 
@@ -35,8 +35,8 @@ public class RotateY : MonoBehaviour {
 		return rotationSpeed;
 	}
 
-	public void setSpeedAbs(float one) {
-		rotationSpeed = one;
+	public void setSpeedAbs(float speed) {
+		rotationSpeed = speed;
 	}
 
 }

@@ -21,10 +21,10 @@ public class RotateZ : MonoBehaviour {
 
 	}
 
-	public void setSpeed(float one) {
+	public void setSpeed(float input) {
 
 		// Uses 150 per unit, so with the default 400 an input of 1 gives 550 degrees per second.
-		rotationSpeed = rotationSpeedInit + one * 150;
+		rotationSpeed = rotationSpeedInit + input * 150;
 
 	}
 
@@ -33,8 +33,8 @@ public class RotateZ : MonoBehaviour {
 		return rotationSpeed;
 	}
 
-	public void setSpeedAbs(float one) {
-		rotationSpeed = one;
+	public void setSpeedAbs(float speed) {
+		rotationSpeed = speed;
 	}
 
 }

@@ -35,11 +35,11 @@ public class SinScale : MonoBehaviour
 
 		// Uniform scale swings by ±Scale around the starting X scale, so 1 ± 1 reaches zero at the
 		// trough.
-		float i = initScale + Mathf.Sin(mytime) * Scale;
+		float currentScale = initScale + Mathf.Sin(mytime) * Scale;
 
-		tmp.x = i;
-		tmp.y = i;
-		tmp.z = i;
+		tmp.x = currentScale;
+		tmp.y = currentScale;
+		tmp.z = currentScale;
 
 
 		thisTransform.localScale = tmp;

@@ -85,17 +85,17 @@ public class Turret2 : MonoBehaviour {
 				countHz = 0;
 			}
 
-			Bullet tmp = Instantiate(myBullet, myBulletDepart.position, Quaternion.Euler(thisTransform.eulerAngles)) as Bullet;
+			Bullet bullet = Instantiate(myBullet, myBulletDepart.position, Quaternion.Euler(thisTransform.eulerAngles)) as Bullet;
 
-			tmp.distanceFinal = distanceRayGun -1;
+			bullet.distanceFinal = distanceRayGun -1;
 
 			if(typeImpact == 8)
-				tmp.impactType = 8;
+				bullet.impactType = 8;
 			else
-				tmp.impactType = 0;
+				bullet.impactType = 0;
 
 			// Only every other bullet gets doImpact.
-			tmp.doImpact = oneontow;
+			bullet.doImpact = oneontow;
 			oneontow = !oneontow;
 		}
 		

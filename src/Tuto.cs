@@ -21,7 +21,7 @@ public class Tuto : MonoBehaviour
 	private float wait2sec;
 	private bool once;
 	private float try2sec;
-	private float try3sec;
+	private float phaseMain;
 
 	// HUD
 	public Texture2D pad0;
@@ -295,9 +295,9 @@ public class Tuto : MonoBehaviour
 				once = true;
 				myWrite.ecrire ("Middle of the screen", "to make a u turn", 300f, 1, -1);
 				try2sec = 0f;
-				// try3sec starts at PI, so the hand sprite begins at the left end of its sweep
+				// phaseMain starts at PI, so the hand sprite begins at the left end of its sweep
 				// with alpha 0.
-				try3sec = Mathf.PI;
+				phaseMain = Mathf.PI;
 				actionOK = false;
 				showMain = true;
 				myRect = new Rect( Screen.width/2f - 120 * Config.WidthRatio, Screen.height/2f, 35 * Config.WidthRatio, 48.125f * Config.HeightRealRatio );
@@ -307,24 +307,24 @@ public class Tuto : MonoBehaviour
 			try2sec += Time.deltaTime;
 			// Phase runs at 3 rad/s. Past 2*PI it drops to about 1.14, which is PI - 2, leaving
 			// about 0.67 s hidden before the next sweep starts at PI.
-			try3sec += Time.deltaTime * 3;
-			if (try3sec > Mathf.PI*2)
-				try3sec = 1.1415927f ;
-			if (try3sec < Mathf.PI)
+			phaseMain += Time.deltaTime * 3;
+			if (phaseMain > Mathf.PI*2)
+				phaseMain = 1.1415927f ;
+			if (phaseMain < Mathf.PI)
 				showMain = false;
 			else
 			{
 				// Alpha ramps 0 to 1 over the first radian, stays at 1, then fades over the last
 				// radian. cos runs -1 to 1 over the sweep, so x moves from 120 units left of
 				// center to 120 right.
-				if (try3sec < Mathf.PI +1f)
-					alphaMain = try3sec - Mathf.PI;
-				else if (try3sec > 2*Mathf.PI - 1)
-					alphaMain = 2*Mathf.PI - try3sec;
+				if (phaseMain < Mathf.PI +1f)
+					alphaMain = phaseMain - Mathf.PI;
+				else if (phaseMain > 2*Mathf.PI - 1)
+					alphaMain = 2*Mathf.PI - phaseMain;
 				else
 					alphaMain = 1f;
 				showMain = true;
-				myRect.x = Screen.width/2f + 120 * Config.WidthRatio* Mathf.Cos (try3sec);	// img [35, 48.125]
+				myRect.x = Screen.width/2f + 120 * Config.WidthRatio* Mathf.Cos (phaseMain);	// img [35, 48.125]
 			}
 
 			if (myCopterPhysique.makeDemiTour != 0) {

@@ -30,9 +30,9 @@ public class Waves : MonoBehaviour
 		// Mission types 1, 5 and 6 set the horizon colour alpha to 200/255.
 		if(Config.currentMISSION.Type == 1 || Config.currentMISSION.Type == 6 || Config.currentMISSION.Type == 5) {
 			
-			Color ttmp = renderer.material.GetColor("_horizonColor");
-			ttmp.a = 200.0f/255.0f;
-			renderer.material.SetColor("_horizonColor", ttmp);
+			Color horizonColor = renderer.material.GetColor("_horizonColor");
+			horizonColor.a = 200.0f/255.0f;
+			renderer.material.SetColor("_horizonColor", horizonColor);
 		}
 		
 	}
