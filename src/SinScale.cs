@@ -10,7 +10,7 @@ public class SinScale : MonoBehaviour
 
 	private float mytime;
 
-	private Vector3 tmp;
+	private Vector3 newScale;
 
 	private float initScale = 1.0f;
 
@@ -22,7 +22,7 @@ public class SinScale : MonoBehaviour
 
 		mytime = 0;
 
-		tmp = new Vector3(0,0,0);
+		newScale = new Vector3(0,0,0);
 	}
 	
 	
@@ -37,11 +37,11 @@ public class SinScale : MonoBehaviour
 		// trough.
 		float currentScale = initScale + Mathf.Sin(mytime) * Scale;
 
-		tmp.x = currentScale;
-		tmp.y = currentScale;
-		tmp.z = currentScale;
+		newScale.x = currentScale;
+		newScale.y = currentScale;
+		newScale.z = currentScale;
 
 
-		thisTransform.localScale = tmp;
+		thisTransform.localScale = newScale;
 	}
 }
